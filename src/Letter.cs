@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class Letter : MonoBehaviour
+{
+
+	public int id;
+	public string value;
+	public bool isCollected;
+	public GameObject paperBoy;
+	// Use this for initialization
+	void Start ()
+	{
+	    
+	}
+	
+	/// <summary>
+	/// Any collider entering the trigger destroys this letter; isCollected is not set.
+	/// </summary>
+	void OnTriggerEnter(Collider c)
+	{
+	    Debug.Log(c.name.ToString());
+	    Destroy(this.gameObject);
+	}
+}
