@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class ChangeSkin : MonoBehaviour {
 
-	public SetSkins skinsObject; 
+	public ChangeTexture skinsObject;
 
 	public void SetNewSkin(){
 		skinsObject.ChangeSkinOfElement(transform.parent.GetComponent<TextureItems>().itemID, gameObject.GetComponent<PaperBoyTexture>().id);

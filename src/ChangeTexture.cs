@@ -224,6 +224,35 @@ public class ChangeTexture : MonoBehaviour
     backTire.GetComponent<SkinnedMeshRenderer>().renderer.materials[1].mainTexture = tireObjects[currentIndexTire].m;
   }
 
+  /// <summary>
+  /// Puts on the entry with this id; the element is numbered as in Change (1 helmet, 2 jeans, 3
+  /// shirt, 4 bike, 5 shoes, 6 tires).
+  /// </summary>
+  public void ChangeSkinOfElement (int element, int id)
+  {
+    switch (element) {
+    case 1:
+      currentIndexHelmet = System.Array.FindIndex (helmetsObjects, t => t.id == id);
+      break;
+    case 2:
+      currentIndexJean = System.Array.FindIndex (jeansObjects, t => t.id == id);
+      break;
+    case 3:
+      currentIndexShirt = System.Array.FindIndex (shirtsObjects, t => t.id == id);
+      break;
+    case 4:
+      currentIndexBike = System.Array.FindIndex (bikesObjects, t => t.id == id);
+      break;
+    case 5:
+      currentIndexShoes = System.Array.FindIndex (shoesObjects, t => t.id == id);
+      break;
+    case 6:
+      currentIndexTire = System.Array.FindIndex (tireObjects, t => t.id == id);
+      break;
+    }
+    SetMaterials ();
+  }
+
   //on Exit from the game
   public void SaveChanges ()
   {

@@ -14,7 +14,7 @@ public class DownloadMoreGames : MonoBehaviour {
 	private List<GameObject> listRectTransform;
 	public int currentlyShowing;
 	public GameObject tmpObject;
-	private string mainURL = "http://moregames.example";
+	public string mainURL = "http://moregames.example";
 	public MoreGamesDownload mgd;
 	public Text loadingText;
 	public Button btnPrevious;
@@ -35,7 +35,7 @@ public class DownloadMoreGames : MonoBehaviour {
 		btnNext.interactable = false;
 		btnPrevious.interactable = false;
 		// If the request fails, the buttons stay disabled and only the error text is shown.
-		WWW www = new WWW("http://moregames.example/adds/get_adds/android/15/500/282");
+		WWW www = new WWW(mainURL + "/adds/get_adds/android/15/500/282");
 		yield return www;
 
 		if (www.error == null)

@@ -14,11 +14,14 @@ public class Letter : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Any collider entering the trigger destroys this letter; isCollected is not set.
+	/// Any collider entering the trigger destroys this letter; when it is the paper boy, the letter is
+	/// first handed to his CollectLetters. isCollected is not set.
 	/// </summary>
 	void OnTriggerEnter(Collider c)
 	{
 	    Debug.Log(c.name.ToString());
+	    if (c.gameObject == paperBoy)
+	        paperBoy.GetComponent<CollectLetters>().InsertIntoCollectedArray(this);
 	    Destroy(this.gameObject);
 	}
 }

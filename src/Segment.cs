@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// A cell of CreateCity's road map: shows the child for its type (0 empty, 1 intersection, 2
+/// straight) and hides the others.
+/// </summary>
+public class Segment : MonoBehaviour
+{
+	public int type;
+	public Vector2 position;
+
+	public void SetSegment ()
+	{
+		for (int i = 0; i < transform.childCount; i++)
+		{
+			transform.GetChild (i).gameObject.SetActive (i == type);
+		}
+	}
+}

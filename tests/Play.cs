@@ -1,0 +1,46 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+/// <summary>Test helpers: a fresh world (as a new process starts), frames at 50 per second.</summary>
+static class Play
+{
+	public const float Frame = 0.02f;
+
+	public static void Fresh (int seed = 1)
+	{
+		Host.Reset ();
+		UnityEngine.Random.InitState (seed);
+		Constants.canChangeSpeed = Constants.canIncreaseObstacles = false;
+		Constants.hitGoodMailboxTutorial = Constants.checkEveryFrameMailboxes = Constants.startCountingThrownNewspapers = false;
+		Constants.coinMultiplier = 1;
+	}
+
+	public static GameScene Scene (int seed = 1)
+	{
+		Fresh (seed);
+		return GameScene.Load ();
+	}
+
+	public static void For (float seconds)
+	{
+		for (float t = 0; t < seconds; t += Frame)
+			Host.Step (Frame);
+	}
+
+	/// <summary>Steps frames until the condition holds; false if it still fails after the given seconds.</summary>
+	public static bool Until (Func<bool> condition, float seconds)
+	{
+		for (float t = 0; t < seconds && !condition (); t += Frame)
+			Host.Step (Frame);
+		return condition ();
+	}
+
+	public static void Key (KeyCode key)
+	{
+		Input.PressKey (key);
+		Host.Step (Frame);
+	}
+}
