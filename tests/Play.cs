@@ -9,9 +9,9 @@ static class Play
 {
 	public const float Frame = 0.02f;
 
-	public static void Fresh (int seed = 1)
+	public static void Fresh (int seed = 1, bool keepSaved = false)
 	{
-		Host.Reset ();
+		Host.Reset (keepSaved);
 		UnityEngine.Random.InitState (seed);
 		Constants.canChangeSpeed = Constants.canIncreaseObstacles = false;
 		Constants.hitGoodMailboxTutorial = Constants.checkEveryFrameMailboxes = Constants.startCountingThrownNewspapers = false;
@@ -35,6 +35,16 @@ static class Play
 	{
 		for (float t = 0; t < seconds && !condition (); t += Frame)
 			Host.Step (Frame);
+		return condition ();
+	}
+
+	/// <summary>Steps frames in real time, for requests to the servers stand-in, until the condition holds (10 s at most).</summary>
+	public static bool Await (Func<bool> condition)
+	{
+		for (int i = 0; i < 1000 && !condition (); i++) {
+			System.Threading.Thread.Sleep (10);
+			Host.Step (Frame);
+		}
 		return condition ();
 	}
 

@@ -107,8 +107,11 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Empties the world and every stand-in's state, for a test that starts afresh.</summary>
-		public static void Reset ()
+		/// <summary>
+		/// Empties the world and every stand-in's state, as a new run of the program starts; with
+		/// keepSaved the PlayerPrefs stay, as they do on the device.
+		/// </summary>
+		public static void Reset (bool keepSaved = false)
 		{
 			foreach (GameObject g in objects.ToArray ())
 				Kill (g);
@@ -120,7 +123,8 @@ namespace UnityEngine
 			pendingLevel = null;
 			Time.Reset ();
 			Input.Reset ();
-			PlayerPrefs.DeleteAll ();
+			if (!keepSaved)
+				PlayerPrefs.DeleteAll ();
 			Application.Reset ();
 			Physics.Reset ();
 			LeanTween.Reset ();
