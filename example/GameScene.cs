@@ -135,6 +135,8 @@ public class GameScene
 			HitMailEffect e = effect.AddComponent<HitMailEffect> ();
 			e.goodEffect = Obj ("good", Vector3.zero, effect.transform);
 			e.badEffect = Obj ("bad", Vector3.zero, effect.transform);
+			e.goodEffect.SetActive (false);
+			e.badEffect.SetActive (false);
 		}
 		GameObject particle = Template ("HitParticle");
 		particle.AddComponent<ParticleSystem> ();

@@ -38,6 +38,9 @@ public class MenuTests
 		Assert.Equal (0.2f, s.rider.audio.volume);
 		Assert.Equal (1f, PlayerPrefs.GetFloat ("musicVolume"));
 		Assert.Equal (0.2f, constants.GetSoundVolume ());
+		music.audio.volume = 0;
+		Make<Testiranje> ("Check");
+		Assert.Equal (1f, music.audio.volume);
 		Host.Load ("GameScene");
 		Assert.Same (music, MusicHandler.Instance);
 		Assert.Equal (2, Object.FindObjectsOfType<MusicHandler> ().Length);

@@ -38,6 +38,7 @@ public class NewspaperTests
 		Assert.All (AchievementUnlock.achievementUnlock.achievementProgress.Take (10), p => Assert.Equal (1, p));
 		Assert.Equal (10.0, PlayGamesPlatform.Instance.progress ["ACHIEVEMENT_ID_PLACEHOLDER_0"]);
 		Play.For (5);
+		Assert.Null (Object.FindObjectOfType<HitMailEffect> ());
 		Assert.False (m.isBadMailbox);
 		Assert.Empty (Host.errors);
 	}
@@ -50,6 +51,8 @@ public class NewspaperTests
 		Assert.True (Play.Until (() => Constants.pointsRedMailbox == 1, 1));
 		Assert.Equal (-5, Unscored ());
 		Assert.Equal (1, Constants.numberOfInsertedIntoBadMailboxes);
+		HitMailEffect effect = Object.FindObjectOfType<HitMailEffect> ();
+		Assert.True (effect.badEffect.activeSelf && !effect.goodEffect.activeSelf);
 		Assert.True (bad.bossCustomerContainer.GetComponentsInChildren<ShowBossOrCustomer> ().Single (p => p.isBoss).person.activeSelf);
 		Mailbox next = s.mailboxes.Where (b => Local (s, b).z > 2 && Local (s, b).x > 0).OrderBy (b => Local (s, b).z).First ();
 		next.isBadMailbox = false;

@@ -80,20 +80,44 @@ public class PickupTests
 	[Fact]
 	public void PowerupButtonRunsTheStoredPowerupAndCountsItDownTenSecondsLater ()
 	{
-		GameScene s = Play.Scene ();
+		Play.Fresh ();
+		Constants.IncreaseNumberPowerupSpeed (1);
+		GameScene s = GameScene.Load ();
 		Play.For (0.1f);
 		UsePowerup button = s.collectCoins.btnSpeed;
-		Assert.Equal ("1", button.txtNumber.text);
+		Assert.Equal ("2", button.txtNumber.text);
 		button.StartUsingPowerup ();
 		Assert.Equal (13f, s.biker.speed);
-		Assert.Equal (string.Empty, button.txtNumber.text);
-		Assert.Equal (1, Constants.GetNumberPowerupSpeed ());
+		Assert.Equal ("1", button.txtNumber.text);
+		Assert.Equal (2, Constants.GetNumberPowerupSpeed ());
 		button.StartUsingPowerup ();
 		Assert.Equal (13f, s.biker.speed);
 		Play.For (10.1f);
-		Assert.Equal (0, Constants.GetNumberPowerupSpeed ());
+		Assert.Equal (1, Constants.GetNumberPowerupSpeed ());
 		Assert.Equal (5f, s.biker.speed);
+		button.StartUsingPowerup ();
+		Assert.Equal (13f, s.biker.speed);
+		Assert.Equal (string.Empty, button.txtNumber.text);
+		Play.For (10.1f);
+		Assert.Equal (0, Constants.GetNumberPowerupSpeed ());
 		Assert.False (button.GetComponent<UnityEngine.UI.Button> ().interactable);
+	}
+
+	[Fact]
+	public void BarrierGeneratorShowsAtMostTheFirstBarrierItsRollAllows ()
+	{
+		Play.Fresh ();
+		BarrierGenerator generator = null;
+		Host.Build (() => {
+			generator = new GameObject ("Barriers").AddComponent<BarrierGenerator> ();
+			generator.barriers = new[] { 0, 100, 100 }.Select (p => {
+				Barrier b = new GameObject ("Barrier").AddComponent<Barrier> ();
+				b.probability = p;
+				return b;
+			}).ToArray ();
+		});
+		Host.Step (Play.Frame);
+		Assert.Equal (new[] { false, true, false }, generator.barriers.Select (b => b.gameObject.activeSelf));
 	}
 
 	[Fact]
@@ -120,6 +144,7 @@ public class PickupTests
 		hp.hasIndestructiblePowerup = false;
 		Play.For (1);
 		Constants.numberOfCoins = 7;
+		Play.Key (KeyCode.Space);
 		Drop (s, "car");
 		Assert.Equal (0f, hp.hp);
 		Assert.True (s.gameOverPopup.activeSelf);
@@ -129,7 +154,8 @@ public class PickupTests
 		s.powerups.CheckPowerup (Constants.SPEED);
 		Play.For (1);
 		Assert.Equal (stopped, s.rider.transform.position);
-		Assert.Equal (15, Constants.numberOfNewspaper);
+		Assert.Equal (14, Constants.numberOfNewspaper);
+		Assert.Empty (Object.FindObjectsOfType<NewsPapers> ());
 		Assert.Equal (3.5f, s.biker.speed);
 		hp.Revive ();
 		Assert.All (hp.hpImages, i => Assert.True (i.activeSelf));

@@ -16,6 +16,7 @@ static class Play
 		Constants.canChangeSpeed = Constants.canIncreaseObstacles = false;
 		Constants.hitGoodMailboxTutorial = Constants.checkEveryFrameMailboxes = Constants.startCountingThrownNewspapers = false;
 		Constants.coinMultiplier = 1;
+		Constants.numberOfCoins = Constants.numberOfWheels = Constants.numberOfRevives = 0;
 	}
 
 	public static GameScene Scene (int seed = 1)

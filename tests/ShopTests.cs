@@ -225,4 +225,28 @@ public class ShopTests
 		Host.Step (Play.Frame);
 		Assert.False (login.popup.activeSelf);
 	}
+
+	[Fact]
+	public void SelectedTabShowsItsPanelWithTheSavedPowerupCounts ()
+	{
+		Play.Fresh ();
+		Constants.IncreaseNumberPowerupMagnet (4);
+		SetValues values = null;
+		GameObject other = null;
+		Host.Build (() => {
+			ChangeBackgroundForButton tab = Make<Image> ("PowerupsTab").gameObject.AddComponent<ChangeBackgroundForButton> ();
+			tab.isSelected = true;
+			ShowHideMenus menus = tab.gameObject.AddComponent<ShowHideMenus> ();
+			menus.panelsToShow = new[] { new GameObject ("Powerups") };
+			menus.panelsToShow [0].SetActive (false);
+			other = new GameObject ("Looks");
+			menus.panelsToHide = new[] { other };
+			values = tab.gameObject.AddComponent<SetValues> ();
+			values.labels = new[] { Make<Text> ("Magnets", menus.panelsToShow [0].transform), Make<Text> ("Armors", menus.panelsToShow [0].transform) };
+			values.powerupIDs = new[] { Constants.MAGNET, Constants.ARMOR };
+		});
+		Assert.True (values.labels [0].gameObject.activeInHierarchy);
+		Assert.False (other.activeSelf);
+		Assert.Equal (new[] { "4", "0" }, values.labels.Select (l => l.text));
+	}
 }
