@@ -2,17 +2,10 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class MenuTests
 {
-	static T Make<T> (string name, Transform parent = null) where T : Component
-	{
-		GameObject g = new GameObject (name);
-		if (parent != null)
-			g.transform.SetParent (parent);
-		return g.AddComponent<T> ();
-	}
-
 	[Fact]
 	public void MusicPlaysAtTheSavedVolumeMovesOnStopsContinuesAndVolumesAreClampedAndSaved ()
 	{

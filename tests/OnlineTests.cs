@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class OnlineTests
 {
@@ -18,14 +19,6 @@ public class OnlineTests
 
 	/// <summary>An address where nothing listens.</summary>
 	const string Down = "http://127.0.0.1:9";
-
-	static T Make<T> (string name, Transform parent = null) where T : Component
-	{
-		GameObject g = new GameObject (name);
-		if (parent != null)
-			g.transform.SetParent (parent);
-		return g.AddComponent<T> ();
-	}
 
 	[Fact]
 	public void SignInIsRememberedTakesTheNameOnceAndAchievementsReportTheirPercent ()

@@ -49,6 +49,15 @@ static class Play
 		return condition ();
 	}
 
+	/// <summary>A new object holding one component.</summary>
+	public static T Make<T> (string name, Transform parent = null) where T : Component
+	{
+		GameObject g = new GameObject (name);
+		if (parent != null)
+			g.transform.SetParent (parent);
+		return g.AddComponent<T> ();
+	}
+
 	public static void Key (KeyCode key)
 	{
 		Input.PressKey (key);

@@ -2,17 +2,10 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class ToolTests
 {
-	static T Make<T> (string name, Transform parent = null) where T : Component
-	{
-		GameObject g = new GameObject (name);
-		if (parent != null)
-			g.transform.SetParent (parent);
-		return g.AddComponent<T> ();
-	}
-
 	static GameObject Child (string name, Transform parent, bool active)
 	{
 		GameObject g = new GameObject (name);
