@@ -65,9 +65,9 @@ namespace UnityEngine
 
 	public class SkinnedMeshRenderer : Renderer { }
 
-	public enum TextAnchor { UpperLeft, UpperCenter, MiddleCenter }
+	public enum TextAnchor { UpperLeft }
 
-	public enum TextAlignment { Left, Center, Right }
+	public enum TextAlignment { Left }
 
 	public class TextMesh : Component
 	{

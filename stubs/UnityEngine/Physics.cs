@@ -43,7 +43,6 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public float mass = 1;
 		public bool useGravity = true;
-		public bool isKinematic;
 
 		public void AddForce (Vector3 force) { velocity += force * Time.fixedDeltaTime / mass; }
 	}
@@ -88,12 +87,11 @@ namespace UnityEngine
 
 		internal static void Step (float dt)
 		{
-			foreach (Rigidbody r in Host.Find (typeof (Rigidbody), false).Cast<Rigidbody> ().ToList ())
-				if (!r.isKinematic) {
-					if (r.useGravity)
-						r.velocity += gravity * dt;
-					r.transform.position += r.velocity * dt;
-				}
+			foreach (Rigidbody r in Host.Find (typeof (Rigidbody), false).Cast<Rigidbody> ().ToList ()) {
+				if (r.useGravity)
+					r.velocity += gravity * dt;
+				r.transform.position += r.velocity * dt;
+			}
 			List<Collider> all = Colliders ();
 			Dictionary<Collider, Rigidbody> bodies = all.ToDictionary (c => c, c => c.attachedRigidbody);
 			Dictionary<Collider, (Vector3, Vector3)> boxes = new Dictionary<Collider, (Vector3, Vector3)> ();

@@ -36,7 +36,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Space, Return, Escape, LeftArrow, RightArrow, A, D, Q }
+	public enum KeyCode { None, Space, A, D }
 
 	/// <summary>The device's state for the current frame; the host (or a test) sets it before Host.Step.</summary>
 	public static class Input
@@ -92,7 +92,7 @@ namespace UnityEngine
 		public static void Save () { }
 	}
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
