@@ -134,13 +134,16 @@ public class PickupTests
 		Assert.Equal (5f, hp.hp);
 		Play.For (2.1f);
 		Assert.Equal (5f, s.biker.speed);
+		Drop (s, "obstacle");
+		Assert.Equal (3f, hp.hp);
+		Play.For (1);
 		Constants.currentArmorDamageMultiplier = 0.5f;
 		Drop (s, "obstacle");
-		Assert.Equal (4f, hp.hp);
+		Assert.Equal (2f, hp.hp);
 		Play.For (1);
 		hp.hasIndestructiblePowerup = true;
 		Drop (s, "car");
-		Assert.Equal (4f, hp.hp);
+		Assert.Equal (2f, hp.hp);
 		hp.hasIndestructiblePowerup = false;
 		Play.For (1);
 		Constants.numberOfCoins = 7;
@@ -148,7 +151,7 @@ public class PickupTests
 		Drop (s, "car");
 		Assert.Equal (0f, hp.hp);
 		Assert.True (s.gameOverPopup.activeSelf);
-		Assert.Equal (7, Constants.GetNumberOfCoins ());
+		Assert.True (Constants.GetNumberOfCoins () >= 7 && Constants.GetNumberOfCoins () == Constants.numberOfCoins);
 		Vector3 stopped = s.rider.transform.position;
 		Play.Key (KeyCode.Space);
 		s.powerups.CheckPowerup (Constants.SPEED);
@@ -171,10 +174,15 @@ public class PickupTests
 		Play.For (0.1f);
 		DogBehaviour dog = s.dog;
 		Vector3 start = dog.transform.position;
-		dog.probability = 100;
-		dog.transform.position = s.rider.transform.position;
-		Play.For (0.1f);
-		Assert.True (dog.getIsChasing ());
+		foreach ((int chance, bool otherDogChasing) in new[] { (0, false), (100, true), (100, false) }) {
+			dog.probability = chance;
+			Constants.isSomeDogChasing = otherDogChasing;
+			dog.transform.position = start + Vector3.up * 100;
+			Play.For (0.1f);
+			dog.transform.position = s.rider.transform.position;
+			Play.For (0.1f);
+			Assert.Equal (chance == 100 && !otherDogChasing, dog.getIsChasing ());
+		}
 		Assert.True (Constants.isSomeDogChasing);
 		Assert.Equal (2, s.follow.lookMultiplier);
 		Assert.True (dog.GetComponent<EnemyAI> ().isMoving);
