@@ -294,8 +294,6 @@ namespace UnityEngine
 			foreach (Component c in source.components.Skip (1)) {
 				Component n = (Component)Activator.CreateInstance (c.GetType (), true);
 				n.gameObject = g;
-				if (c is Behaviour)
-					((Behaviour)n).enabled = ((Behaviour)c).enabled;
 				g.components.Add (n);
 				map [c] = n;
 			}
