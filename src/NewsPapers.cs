@@ -69,12 +69,12 @@ public class NewsPapers : MonoBehaviour {
 		mailboxes = FindObjectsOfType (typeof (Mailbox)) as Mailbox[];
 		GameObject closest = null;
 		foreach (Mailbox  mailbox in mailboxes) {
-			// The first mailbox seeds closest even if it is bad, so a bad one is returned when no
-			// good mailbox is nearer.
+			// The first mailbox seeds closest even if it is bad; any good one replaces a bad seed, so
+			// a bad one is returned only when no good mailbox exists.
 			if(!closest){
 				closest = mailbox.gameObject;
 			}
-			if (Vector3.Distance (transform.position, mailbox.transform.position) <= Vector3.Distance (transform.position, closest.transform.position) && mailbox.isBadMailbox == false) {
+			if ((Vector3.Distance (transform.position, mailbox.transform.position) <= Vector3.Distance (transform.position, closest.transform.position) || closest.GetComponent<Mailbox> ().isBadMailbox) && mailbox.isBadMailbox == false) {
 				closest = mailbox.gameObject;
 			}
 		}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// On the rider: the throw key (or a tap on the rider) throws a newspaper while any are left. The
-/// count drops at once and the paper leaves the hand after throwDelay, aimed at the kerb.
+/// count drops at once and the paper leaves the hand after throwDelay, along the hand's direction.
 /// </summary>
 public class SendNews : MonoBehaviour
 {
@@ -37,7 +37,7 @@ public class SendNews : MonoBehaviour
 	void SendNewspaper ()
 	{
 		newspaper.GetComponent<NewsPapers> ().paperboy = gameObject;
-		Instantiate (newspaper, hand.position, Quaternion.LookRotation (transform.right));
+		Instantiate (newspaper, hand.position, hand.rotation);
 	}
 
 	public void StopInvoking ()

@@ -8,11 +8,14 @@ public class NewspaperTests
 {
 	static Vector3 Local (GameScene s, Component c) { return s.rider.transform.InverseTransformPoint (c.transform.position); }
 
-	/// <summary>Rides until the next mailbox on the right is about to come level, then throws.</summary>
+	/// <summary>
+	/// Rides until a paper thrown now hits the middle of the next mailbox on the right, then throws: the
+	/// paper leaves after 0.2 s, goes as far forward as sideways and meets the box 2.2 short of its middle.
+	/// </summary>
 	static Mailbox ThrowAtNextMailbox (GameScene s, bool bad)
 	{
 		Mailbox m = null;
-		Assert.True (Play.Until (() => (m = s.mailboxes.FirstOrDefault (b => Local (s, b).x > 5 && Local (s, b).z is > 1 and < 1.5f)) != null, 30));
+		Assert.True (Play.Until (() => (m = s.mailboxes.FirstOrDefault (b => Local (s, b).x > 5 && System.Math.Abs (Local (s, b).z - 0.2f * s.biker.speed - Local (s, b).x + 2.2f) < 0.5f)) != null, 30));
 		m.isBadMailbox = bad;
 		Play.Key (KeyCode.Space);
 		return m;
@@ -25,6 +28,7 @@ public class NewspaperTests
 	{
 		GameScene s = Play.Scene ();
 		PlayGamesPlatform.Activate ().localUser.Authenticate (ok => { });
+		s.biker.speed = 15;
 		Mailbox m = ThrowAtNextMailbox (s, false);
 		Assert.Equal (14, Constants.numberOfNewspaper);
 		Assert.Empty (Object.FindObjectsOfType<NewsPapers> ());
@@ -37,6 +41,9 @@ public class NewspaperTests
 		Assert.True (m.bossCustomerContainer.GetComponentsInChildren<ShowBossOrCustomer> ().Single (p => !p.isBoss).person.activeSelf);
 		Assert.All (AchievementUnlock.achievementUnlock.achievementProgress.Take (10), p => Assert.Equal (1, p));
 		Assert.Equal (10.0, PlayGamesPlatform.Instance.progress ["ACHIEVEMENT_ID_PLACEHOLDER_0"]);
+		Assert.True (Play.Until (() => Local (s, m).z < -1, 1));
+		Assert.Equal (0, Constants.numberOfMissedGoodMailboxes);
+		Assert.Equal (0, Constants.pointsRedMailbox);
 		Play.For (5);
 		Assert.Null (Object.FindObjectOfType<HitMailEffect> ());
 		Assert.False (m.isBadMailbox);
@@ -81,7 +88,10 @@ public class NewspaperTests
 		Play.For (0.1f);
 		foreach (Mailbox b in s.mailboxes)
 			b.isBadMailbox = true;
-		Mailbox target = s.mailboxes.OrderBy (b => Vector3.Distance (b.transform.position, s.rider.transform.position)).Skip (1).First ();
+		// The first mailbox found stands just behind the rider: bad and nearer than the good one.
+		Mailbox seed = Object.FindObjectsOfType<Mailbox> () [0];
+		seed.transform.position = s.rider.transform.position - s.rider.transform.forward * 3;
+		Mailbox target = s.mailboxes.Where (b => b != seed).OrderBy (b => Vector3.Distance (b.transform.position, s.rider.transform.position)).First ();
 		target.isBadMailbox = false;
 		s.powerups.CheckPowerup (Constants.PRECISION);
 		Play.Key (KeyCode.Space);
@@ -89,6 +99,8 @@ public class NewspaperTests
 		NewsPapers paper = Object.FindObjectOfType<NewsPapers> ();
 		Vector3 toTarget = target.transform.position - paper.transform.position;
 		Assert.True (Vector3.Angle (paper.GetComponent<Rigidbody> ().velocity, new Vector3 (toTarget.x, 0, toTarget.z)) < 1);
+		Assert.True (Play.Until (() => Constants.pointsBlueMailbox == 1, 2));
+		Assert.Equal (0, Constants.pointsRedMailbox);
 	}
 
 	[Fact]
