@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// One shop item of a TextureItems list. Its unlocked and selected flags are saved under the keys
-/// that TextureItems.ChangeSelected writes: "isUnlocked" / "isSelected" + itemID + id. An item set
+/// that TextureItems.ChangeSelected writes: "isUnlocked" / "isSelected" + itemID + the item's index in
+/// the list's itemsArray. An item set
 /// unlocked in the inspector (the free default) stays unlocked.
 /// </summary>
 public class PaperBoyTexture : MonoBehaviour
@@ -29,7 +30,8 @@ public class PaperBoyTexture : MonoBehaviour
 
 	string Key ()
 	{
-		return transform.parent.GetComponent<TextureItems> ().itemID + string.Empty + id;
+		TextureItems items = transform.parent.GetComponent<TextureItems> ();
+		return items.itemID + string.Empty + System.Array.IndexOf (items.itemsArray, gameObject);
 	}
 
 	public void UnlockTexture ()

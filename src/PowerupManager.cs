@@ -38,7 +38,6 @@ public class PowerupManager : MonoBehaviour
 	{
 		CollectCoins coins = GetComponent<CollectCoins> ();
 		HitPoints hitPoints = GetComponent<HitPoints> ();
-		float armor = Constants.currentArmorDamageMultiplier;
 		UsePowerup button = null;
 		switch (powerupID)
 		{
@@ -94,7 +93,7 @@ public class PowerupManager : MonoBehaviour
 				precisionMarker.SetActive (false);
 			break;
 			case Constants.ARMOR:
-				Constants.currentArmorDamageMultiplier = armor;
+				Constants.currentArmorDamageMultiplier = SecurePlayerPrefs.GetFloat ("currentArmorDamageMultiplier");
 			break;
 		}
 		button.DeactivateButton ();

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Camera that follows the rider: it eases to the point at offset position in the rider's frame and
-/// looks lookMultiplier units ahead of the rider. ChangeCameraSmooth sets both from its presets.
+/// looks lookMultiplier units ahead of the rider, or further during a chase. ChangeCameraSmooth sets
+/// both from its presets.
 /// </summary>
 public class SmoothFallow : MonoBehaviour
 {
@@ -11,26 +12,25 @@ public class SmoothFallow : MonoBehaviour
 	public int lookMultiplier = 1;
 	public float smooth = 5f;
 
-	private int presetLookMultiplier;
+	private int chaseLookMultiplier;
 
 	void LateUpdate ()
 	{
 		Vector3 wanted = target.position + target.rotation * position;
 		transform.position = Vector3.Lerp (transform.position, wanted, smooth * Time.deltaTime);
-		transform.LookAt (target.position + target.forward * lookMultiplier);
+		transform.LookAt (target.position + target.forward * (chaseLookMultiplier > 0 ? chaseLookMultiplier : lookMultiplier));
 	}
 
 	/// <summary>
-	/// Looks further ahead during a chase; ResetLookMultiplier puts back the preset's value.
+	/// Looks further ahead during a chase; ResetLookMultiplier goes back to the preset's lookMultiplier.
 	/// </summary>
 	public void SetLookMultiplier (int multiplier)
 	{
-		presetLookMultiplier = lookMultiplier;
-		lookMultiplier = multiplier;
+		chaseLookMultiplier = multiplier;
 	}
 
 	public void ResetLookMultiplier ()
 	{
-		lookMultiplier = presetLookMultiplier;
+		chaseLookMultiplier = 0;
 	}
 }

@@ -19,6 +19,13 @@ public class PickupTests
 		return child;
 	}
 
+	/// <summary>Whether the camera looks the given units ahead of the rider.</summary>
+	static bool LooksAhead (GameScene s, int units)
+	{
+		Transform camera = s.follow.transform, rider = s.rider.transform;
+		return Vector3.Angle (camera.forward, rider.position + rider.forward * units - camera.position) < 0.5f;
+	}
+
 	[Fact]
 	public void CoinsAddScoreAndCoinsTwiceUnderDoubleCoinsAndHide ()
 	{
@@ -60,6 +67,20 @@ public class PickupTests
 		Assert.False (s.hitPoints.hasIndestructiblePowerup);
 		Assert.False (s.powerups.precisionMarker.activeSelf);
 		Assert.Equal (armor, Constants.currentArmorDamageMultiplier);
+	}
+
+	[Fact]
+	public void OverlappingArmorPickupsEndWithFullDamage ()
+	{
+		GameScene s = Play.Scene ();
+		Play.For (0.1f);
+		Drop (s, "armor");
+		Play.For (5);
+		Drop (s, "armor");
+		Play.For (10.1f);
+		float hp = s.hitPoints.hp;
+		Drop (s, "obstacle");
+		Assert.Equal (hp - 2, s.hitPoints.hp);
 	}
 
 	[Fact]
@@ -184,7 +205,7 @@ public class PickupTests
 			Assert.Equal (chance == 100 && !otherDogChasing, dog.getIsChasing ());
 		}
 		Assert.True (Constants.isSomeDogChasing);
-		Assert.Equal (2, s.follow.lookMultiplier);
+		Assert.True (LooksAhead (s, 2));
 		Assert.True (dog.GetComponent<EnemyAI> ().isMoving);
 		Vector3 chased = dog.transform.position;
 		Play.For (1);
@@ -192,11 +213,30 @@ public class PickupTests
 		s.biker.speed = 12;
 		Play.For (9.5f);
 		Assert.False (Constants.isSomeDogChasing);
-		Assert.Equal (1, s.follow.lookMultiplier);
+		Assert.True (LooksAhead (s, 1));
 		Play.For (2);
 		Assert.Equal (start, dog.transform.position);
 		Assert.Null (dog.GetComponent<EnemyAI> ());
 		Assert.False (dog.getIsChasing ());
+	}
+
+	[Fact]
+	public void AfterAChaseAtAnySpeedTheCameraLooksAsFarAsItsLastPreset ()
+	{
+		GameScene s = Play.Scene ();
+		Play.For (0.1f);
+		s.dog.probability = 100;
+		foreach (float speed in new[] { 12f, 5f }) {
+			s.biker.speed = speed;
+			s.dog.transform.position = s.rider.transform.position;
+			Play.For (0.1f);
+			Assert.True (s.dog.getIsChasing ());
+			s.cameraPresets.ChangeCamera ();
+			s.dog.transform.position += Vector3.up * 100;
+			s.dog.StopChasing ();
+			Play.For (2);
+			Assert.True (LooksAhead (s, s.cameraPresets.lookMultipliers [PlayerPrefs.GetInt ("camera")]));
+		}
 	}
 
 	[Fact]

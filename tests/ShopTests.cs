@@ -6,14 +6,14 @@ using static Play;
 
 public class ShopTests
 {
-	/// <summary>A shop list (TextureItems) of three items, as the look-and-feel screen holds one per part.</summary>
+	/// <summary>A shop list (TextureItems) of three items with ids 1 to 3, as the look-and-feel screen holds one per part.</summary>
 	static PaperBoyTexture[] Items (int itemID)
 	{
 		TextureItems list = Make<TextureItems> ("Part" + itemID);
 		list.itemID = itemID;
 		PaperBoyTexture[] items = Enumerable.Range (0, 3).Select (i => {
 			PaperBoyTexture t = Make<PaperBoyTexture> ("Item" + itemID + i, list.transform);
-			t.id = i;
+			t.id = i + 1;
 			t.m = new Texture2D { name = "t" + itemID + i };
 			t.lockIcon = new GameObject ("Lock");
 			t.selectedIcon = new GameObject ("Selected");
@@ -149,6 +149,11 @@ public class ShopTests
 		Assert.Equal (1, SecurePlayerPrefs.GetInt ("isSelected12"));
 		Assert.Equal (0, SecurePlayerPrefs.GetInt ("isSelected10"));
 		Assert.Equal (1, SecurePlayerPrefs.GetInt ("isUnlocked11"));
+		use.SetGameObject (items [1].gameObject);
+		use.UseItem ();
+		Fresh (keepSaved: true);
+		Host.Build (() => items = Items (1));
+		Assert.Equal (new[] { false, true, false }, items.Select (t => t.isSelected));
 	}
 
 	[Fact]
