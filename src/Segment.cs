@@ -2,12 +2,18 @@ using UnityEngine;
 
 /// <summary>
 /// A cell of CreateCity's road map: shows the child for its type (0 empty, 1 intersection, 2
-/// straight) and hides the others.
+/// straight) and hides the others, whenever its type is set.
 /// </summary>
 public class Segment : MonoBehaviour
 {
-	public int type;
+	private int segmentType;
 	public Vector2 position;
+
+	public int type
+	{
+		get { return segmentType; }
+		set { segmentType = value; SetSegment (); }
+	}
 
 	public void SetSegment ()
 	{

@@ -17,46 +17,54 @@ public class ToolTests
 	[Fact]
 	public void CityGeneratorMakesARoadLaysItsCellsPicksAStartAndBuildsTheLevel ()
 	{
-		Play.Fresh ();
-		CreateCity city = null;
-		Host.Build (() => {
-			Transform prefabs = Child ("Prefabs", null, false).transform;
-			Segment cell = Make<Segment> ("Cell", prefabs);
-			Child ("Empty", cell.transform, false).AddComponent<MeshRenderer> ();
-			Transform cross = Child ("Cross", cell.transform, false).transform;
-			for (int i = 0; i < 4; i++)
-				Child ("Corner" + i, cross, false);
-			Transform straight = Child ("Straight", cell.transform, false).transform;
-			Make<Waypoint> ("Waypoint", straight);
-			RandomChild houses = Make<RandomChild> ("Houses", straight);
-			for (int i = 0; i < 3; i++)
-				Child ("House" + i, houses.transform, true);
-			city = Make<CreateCity> ("City");
-			city.segment = cell.gameObject;
-			city.segmentSize = new Vector2 (8, 8);
-			city.size = 4;
-			city.randomizeRoad = true;
-		});
-		city.SendMessage ("OnDrawGizmos");
-		Assert.True (city.road.Count >= 16);
-		city.SendMessage ("OnDrawGizmos");
-		int width = (int)city.road.Max (v => v.x), height = (int)city.road.Max (v => v.y);
-		Segment[] cells = city.GetComponentsInChildren<Segment> ();
-		Assert.Equal ((width + 3) * (height + 3), cells.Length);
-		foreach (Segment s in cells) {
-			bool straight = city.road.Contains (s.position + Vector2.right) && city.road.Contains (s.position - Vector2.right)
-				|| city.road.Contains (s.position + Vector2.up) && city.road.Contains (s.position - Vector2.up);
-			Assert.Equal (!city.road.Contains (s.position) ? 0 : straight ? 2 : 1, s.type);
-			Assert.Equal (new Vector3 (s.position.x * 8, 0, s.position.y * 8), s.transform.localPosition);
+		foreach (bool crossRoad in new[] { false, true }) {
+			Play.Fresh ();
+			CreateCity city = null;
+			Host.Build (() => {
+				Transform prefabs = Child ("Prefabs", null, false).transform;
+				Segment cell = Make<Segment> ("Cell", prefabs);
+				Child ("Empty", cell.transform, true).AddComponent<MeshRenderer> ();
+				Transform cross = Child ("Cross", cell.transform, false).transform;
+				for (int i = 0; i < 4; i++)
+					Child ("Corner" + i, cross, false);
+				Transform straight = Child ("Straight", cell.transform, false).transform;
+				Make<Waypoint> ("Waypoint", straight);
+				RandomChild houses = Make<RandomChild> ("Houses", straight);
+				for (int i = 0; i < 3; i++)
+					Child ("House" + i, houses.transform, true);
+				city = Make<CreateCity> ("City");
+				city.segment = cell.gameObject;
+				city.segmentSize = new Vector2 (8, 8);
+				city.size = 4;
+				city.randomizeRoad = true;
+				city.crossRoad = crossRoad;
+			});
+			city.SendMessage ("OnDrawGizmos");
+			Assert.True (city.road.Count >= 16);
+			city.SendMessage ("OnDrawGizmos");
+			int width = (int)city.road.Max (v => v.x), height = (int)city.road.Max (v => v.y);
+			Segment[] cells = city.GetComponentsInChildren<Segment> ();
+			Assert.Equal ((width + 3) * (height + 3), cells.Length);
+			System.Func<Vector2, bool> isStraight = p => city.road.Contains (p + Vector2.right) && city.road.Contains (p - Vector2.right)
+				|| city.road.Contains (p + Vector2.up) && city.road.Contains (p - Vector2.up);
+			// With crossRoad, an empty cell beside an intersection is a dead-end stub, shown as a straight.
+			System.Func<Vector2, bool> isStub = p => crossRoad && new[] { Vector2.right, Vector2.up, -Vector2.right, -Vector2.up }.Any (d => city.road.Contains (p + d) && !isStraight (p + d));
+			foreach (Segment s in cells) {
+				Assert.Equal (city.road.Contains (s.position) ? isStraight (s.position) ? 2 : 1 : isStub (s.position) ? 2 : 0, s.type);
+				Assert.Equal (s.type, Enumerable.Range (0, 3).Single (i => s.transform.GetChild (i).gameObject.activeSelf));
+				Assert.Equal (new Vector3 (s.position.x * 8, 0, s.position.y * 8), s.transform.localPosition);
+			}
+			Assert.Equal (crossRoad, cells.Any (s => !city.road.Contains (s.position) && s.type == 2));
+			city.SendMessage ("OnDrawGizmos");
+			Assert.Equal ("waypoint1", city.startWaypoint.name);
+			Assert.Equal ("Waypoint", city.startWaypoint.transform.parent.name);
+			Assert.Empty (city.GetComponentsInChildren<Segment> (true));
+			RandomChild[] kept = city.GetComponentsInChildren<RandomChild> ();
+			Assert.Equal (cells.Count (c => c.type == 2), kept.Length);
+			Assert.All (kept, r => Assert.Equal (1, Enumerable.Range (0, r.transform.childCount).Count (i => r.transform.GetChild (i).gameObject.activeSelf)));
+			Assert.DoesNotContain (city.GetComponentsInChildren<Transform> (true), t => !t.gameObject.activeSelf && t.parent.parent == city.transform);
+			Assert.Empty (Host.errors);
 		}
-		city.SendMessage ("OnDrawGizmos");
-		Assert.Equal ("waypoint1", city.startWaypoint.name);
-		Assert.Equal ("Waypoint", city.startWaypoint.transform.parent.name);
-		Assert.Empty (city.GetComponentsInChildren<Segment> (true));
-		RandomChild[] kept = city.GetComponentsInChildren<RandomChild> ();
-		Assert.Equal (cells.Count (c => c.type == 2), kept.Length);
-		Assert.All (kept, r => Assert.Equal (1, Enumerable.Range (0, r.transform.childCount).Count (i => r.transform.GetChild (i).gameObject.activeSelf)));
-		Assert.DoesNotContain (city.GetComponentsInChildren<Transform> (true), t => !t.gameObject.activeSelf && t.parent.parent == city.transform);
 	}
 
 	[Fact]
@@ -94,6 +102,8 @@ public class ToolTests
 		Animator animator = player.GetComponent<Animator> ();
 		Input.SetAxis ("Horizontal", 1);
 		Input.SetButton ("Jump", true);
+		Host.Step (Frame);
+		Assert.Empty (Host.errors);
 		Play.For (2);
 		Assert.Equal (6f, animator.GetFloat ("Speed"), 2);
 		Assert.Equal (90f, animator.GetFloat ("Direction"), 1);

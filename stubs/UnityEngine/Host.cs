@@ -83,15 +83,12 @@ namespace UnityEngine
 		{
 			Time.Advance (seconds);
 			Flush ();
+			StartNew ();
 			if (Time.deltaTime > 0) {
 				Broadcast ("FixedUpdate");
 				Physics.Step (Time.deltaTime);
 			}
-			foreach (Behaviour b in Live ())
-				if (!b.started && b.enabled && b.gameObject.activeInHierarchy) {
-					b.started = true;
-					Call (b, "Start", null);
-				}
+			StartNew ();
 			Broadcast ("Update");
 			RunTimers ();
 			RunRoutines ();
@@ -105,6 +102,16 @@ namespace UnityEngine
 				pendingLevel = null;
 				Load (level);
 			}
+		}
+
+		/// <summary>Calls Start on each enabled behaviour that has not started, before its first FixedUpdate or Update.</summary>
+		static void StartNew ()
+		{
+			foreach (Behaviour b in Live ())
+				if (!b.started && b.enabled && b.gameObject.activeInHierarchy) {
+					b.started = true;
+					Call (b, "Start", null);
+				}
 		}
 
 		/// <summary>
