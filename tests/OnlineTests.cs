@@ -13,9 +13,9 @@ public class OnlineTests
 		""scores"": [ { ""username"": ""Ana"", ""score"": 50, ""daysAgo"": 1 }, { ""username"": ""Bj\u00f6rn"", ""score"": 90, ""daysAgo"": 2 },
 			{ ""username"": ""Cy"", ""score"": 70, ""daysAgo"": 20 }, { ""username"": ""Di"", ""score"": 10, ""daysAgo"": 0 },
 			{ ""username"": ""Ed"", ""score"": 30, ""daysAgo"": 9 }, { ""username"": ""Fa"", ""score"": 20, ""daysAgo"": 3 } ],
-		""games"": [ { ""id"": ""1"", ""title"": ""Tug"", ""description"": ""Don\u2019t sink.\r\n"", ""thumb"": ""/thumbs/1.png"", ""android_url"": ""http://store.example/tug"" },
-			{ ""id"": ""2"", ""title"": ""Kite"", ""description"": ""Fly."", ""thumb"": ""/thumbs/2.png"", ""android_url"": ""http://store.example/kite"" },
-			{ ""id"": ""3"", ""title"": ""Mole"", ""description"": ""Dig."", ""thumb"": ""/thumbs/3.png"", ""android_url"": ""http://store.example/mole"" } ] }";
+		""games"": [ { ""id"": ""1"", ""title"": ""Harbour Tug"", ""description"": ""Don\u2019t sink.\r\n"", ""thumb"": ""/thumbs/1.png"", ""android_url"": ""http://store.example/tug"" },
+			{ ""id"": ""2"", ""title"": ""Turnip Relay"", ""description"": ""Pass it on."", ""thumb"": ""/thumbs/2.png"", ""android_url"": ""http://store.example/relay"" },
+			{ ""id"": ""3"", ""title"": ""Kettle Watch"", ""description"": ""Mind the steam."", ""thumb"": ""/thumbs/3.png"", ""android_url"": ""http://store.example/kettle"" } ] }";
 
 	/// <summary>An address where nothing listens.</summary>
 	const string Down = "http://127.0.0.1:9";
@@ -164,21 +164,21 @@ public class OnlineTests
 			DownloadMoreGames more = MoreGames (servers.Url, out next, out previous);
 			Assert.True (Play.Await (() => !more.loadingText.gameObject.activeSelf));
 			Assert.Equal (3, more.GetListMoreGamesObjects ().Count);
-			Assert.Equal ("Tug", more.gameTitle.text);
+			Assert.Equal ("Harbour Tug", more.gameTitle.text);
 			Assert.Equal ("Don't sink.", more.gameDescription.text);
 			Assert.True (Play.Await (() => more.GetListMoreGamesObjects ().All (c => c.GetComponent<RawImage> ().texture != null)));
 			Assert.True (more.GetListMoreGamesObjects () [0].GetComponent<RawImage> ().color.a > 0);
 			Assert.Equal (0f, more.GetListMoreGamesObjects () [1].GetComponent<RawImage> ().color.a);
 			previous.ChangeImage ();
-			Assert.Equal ("Mole", more.gameTitle.text);
+			Assert.Equal ("Kettle Watch", more.gameTitle.text);
 			Play.For (0.6f);
 			Assert.True (next.buttonNext.interactable);
 			next.ChangeImage ();
 			Play.For (0.6f);
 			next.ChangeImage ();
-			Assert.Equal ("Kite", more.gameTitle.text);
+			Assert.Equal ("Turnip Relay", more.gameTitle.text);
 			more.mgd.OpenURL ();
-			Assert.Equal ("http://store.example/kite", Application.openedURLs.Last ());
+			Assert.Equal ("http://store.example/relay", Application.openedURLs.Last ());
 		}
 		Play.Fresh ();
 		MoreGamesChangeImage n2, p2;

@@ -2,7 +2,7 @@
 // game makes, FB.API, answers with an error.
 public delegate void FacebookDelegate (FBResult result);
 
-public enum HttpMethod { GET, POST }
+public enum HttpMethod { GET }
 
 public class FBResult
 {

@@ -6,7 +6,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum LeanTweenType { notUsed, linear }
+public enum LeanTweenType { linear }
 
 public class LTDescr
 {

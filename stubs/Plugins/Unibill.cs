@@ -10,7 +10,6 @@ public enum UnibillState { SUCCESS, CRITICAL_ERROR }
 public class PurchasableItem
 {
 	public string Id { get; internal set; }
-	public string name;
 }
 
 public class PurchaseEvent
@@ -33,7 +32,7 @@ public static class Unibiller
 		TextAsset inventory = Resources.Load ("unibillInventory.json") as TextAsset;
 		if (inventory != null)
 			AllPurchasableItems = JsonDocument.Parse (inventory.text).RootElement.GetProperty ("items").EnumerateArray ()
-				.Select (e => new PurchasableItem { Id = e.GetProperty ("id").GetString (), name = e.GetProperty ("name").GetString () }).ToArray ();
+				.Select (e => new PurchasableItem { Id = e.GetProperty ("id").GetString () }).ToArray ();
 		if (onBillerReady != null)
 			onBillerReady (inventory == null ? UnibillState.CRITICAL_ERROR : UnibillState.SUCCESS);
 	}

@@ -17,12 +17,10 @@ namespace UnityEngine
 		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2 (a.x + b.x, a.y + b.y); }
 		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2 (a.x - b.x, a.y - b.y); }
 		public static Vector2 operator - (Vector2 a) { return new Vector2 (-a.x, -a.y); }
-		public static Vector2 operator * (Vector2 a, float d) { return new Vector2 (a.x * d, a.y * d); }
 		public static Vector2 operator * (float d, Vector2 a) { return new Vector2 (a.x * d, a.y * d); }
 		public static bool operator == (Vector2 a, Vector2 b) { return (a - b).magnitude < 1e-5f; }
 		public static bool operator != (Vector2 a, Vector2 b) { return !(a == b); }
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0); }
-		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
 
 		public bool Equals (Vector2 o) { return x == o.x && y == o.y; }
 		public override bool Equals (object o) { return o is Vector2 && Equals ((Vector2)o); }
@@ -54,15 +52,12 @@ namespace UnityEngine
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator * (float d, Vector3 a) { return a * d; }
 		public static Vector3 operator / (Vector3 a, float d) { return new Vector3 (a.x / d, a.y / d, a.z / d); }
-		public static bool operator == (Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 1e-10f; }
-		public static bool operator != (Vector3 a, Vector3 b) { return !(a == b); }
 
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
-		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { return LerpUnclamped (a, b, Mathf.Clamp01 (t)); }
-		public static Vector3 LerpUnclamped (Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
+		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01 (t); }
 		public static float Angle (Vector3 from, Vector3 to)
 		{
 			float d = (float)Math.Sqrt (from.sqrMagnitude * to.sqrMagnitude);
@@ -125,11 +120,11 @@ namespace UnityEngine
 
 		public static Quaternion LookRotation (Vector3 forward, Vector3 up)
 		{
-			if (forward.sqrMagnitude < 1e-12f)
+			if (forward.magnitude <= 1e-5f)
 				return identity;
 			Vector3 f = forward.normalized;
 			Vector3 r = Vector3.Cross (up, f);
-			if (r.sqrMagnitude < 1e-12f)
+			if (r.magnitude <= 1e-5f)
 				r = Vector3.Cross (Vector3.forward, f);
 			r = r.normalized;
 			Vector3 u = Vector3.Cross (f, r);
@@ -213,7 +208,6 @@ namespace UnityEngine
 		public static float Max (float a, float b) { return Math.Max (a, b); }
 		public static float Min (float a, float b) { return Math.Min (a, b); }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-		public static int Clamp (int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 (float v) { return Clamp (v, 0, 1); }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
 		public static int FloorToInt (float f) { return (int)Math.Floor (f); }

@@ -9,10 +9,7 @@ namespace UnityEngine
 {
 	public class Texture : Object { }
 
-	public class Texture2D : Texture
-	{
-		public byte[] bytes;
-	}
+	public class Texture2D : Texture { }
 
 	public class Sprite : Object { }
 
@@ -81,9 +78,7 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying;
-
-		public void Play () { isPlaying = true; }
+		public void Play () { }
 	}
 
 	public class AudioClip : Object
@@ -101,19 +96,17 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1;
 		[NonSerialized] float started = -1;
-		[NonSerialized] public readonly List<AudioClip> oneShots = new List<AudioClip> ();
 
 		public bool isPlaying { get { return started >= 0 && clip != null && Time.unscaledTime - started < clip.length; } }
 		public void Play () { started = Time.unscaledTime; }
 		public void Stop () { started = -1; }
-		public void PlayOneShot (AudioClip c) { oneShots.Add (c); }
+		public void PlayOneShot (AudioClip c) { }
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
+	public enum WrapMode { Once = 1, Loop = 2 }
 
 	public class AnimationState
 	{
-		public string name;
 		public float speed = 1, time, length = 1;
 		public WrapMode wrapMode;
 		internal bool playing;
@@ -129,7 +122,7 @@ namespace UnityEngine
 			get {
 				AnimationState s;
 				if (!states.TryGetValue (name, out s))
-					states [name] = s = new AnimationState { name = name };
+					states [name] = s = new AnimationState ();
 				return s;
 			}
 		}

@@ -30,7 +30,6 @@ namespace UnityEngine
 		public override int GetHashCode () { return id; }
 		public override string ToString () { return name + " (" + GetType ().Name + ")"; }
 
-		public static Object Instantiate (Object original) { return Host.Clone (original, null, null); }
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) { return Host.Clone (original, position, rotation); }
 		public static T Instantiate<T> (T original) where T : Object { return (T)Host.Clone (original, null, null); }
 
@@ -140,13 +139,11 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
-		public Component GetComponent (Type type) { return gameObject.GetComponent (type); }
 		public T GetComponent<T> () { return gameObject.GetComponent<T> (); }
 		public T GetComponentInChildren<T> () { return gameObject.GetComponentInChildren<T> (); }
 		public T[] GetComponentsInChildren<T> () { return gameObject.GetComponentsInChildren<T> (); }
 		public T[] GetComponentsInChildren<T> (bool includeInactive) { return gameObject.GetComponentsInChildren<T> (includeInactive); }
 		public void SendMessage (string methodName) { gameObject.SendMessage (methodName); }
-		public void SendMessage (string methodName, object value) { gameObject.SendMessage (methodName, value); }
 
 		public AudioSource audio { get { return gameObject.audio; } }
 		public Animation animation { get { return gameObject.animation; } }
@@ -175,7 +172,6 @@ namespace UnityEngine
 	{
 		public void Invoke (string methodName, float time) { Host.Schedule (this, methodName, time, 0); }
 		public void InvokeRepeating (string methodName, float time, float repeatRate) { Host.Schedule (this, methodName, time, repeatRate); }
-		public void CancelInvoke () { Host.Unschedule (this, null); }
 		public void CancelInvoke (string methodName) { Host.Unschedule (this, methodName); }
 		public Coroutine StartCoroutine (IEnumerator routine) { return Host.StartRoutine (this, routine); }
 		public Coroutine StartCoroutine (string methodName) { return Host.StartRoutine (this, (IEnumerator)Host.Body (this, methodName, null)); }

@@ -54,14 +54,12 @@ namespace UnityEngine
 		internal Collision (Collider other) { collider = other; }
 
 		public Transform transform { get { return collider.transform; } }
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider;
 		public float distance;
-		public Vector3 point;
 
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
@@ -160,7 +158,7 @@ namespace UnityEngine
 					miss = near > far;
 				}
 				if (!miss && near < hit.distance)
-					hit = new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near };
+					hit = new RaycastHit { collider = c, distance = near };
 			}
 			return hit.collider != null;
 		}

@@ -36,7 +36,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Space, A, D }
+	public enum KeyCode { Space, A, D }
 
 	/// <summary>The device's state for the current frame; the host (or a test) sets it before Host.Step.</summary>
 	public static class Input
@@ -80,7 +80,6 @@ namespace UnityEngine
 		static T Get<T> (string key, T defaultValue) { object v; return prefs.TryGetValue (key, out v) && v is T ? (T)v : defaultValue; }
 
 		public static int GetInt (string key) { return Get (key, 0); }
-		public static int GetInt (string key, int defaultValue) { return Get (key, defaultValue); }
 		public static void SetInt (string key, int value) { prefs [key] = value; }
 		public static float GetFloat (string key) { return Get (key, 0f); }
 		public static float GetFloat (string key, float defaultValue) { return Get (key, defaultValue); }
@@ -189,7 +188,7 @@ namespace UnityEngine
 		public byte[] bytes { get; private set; }
 		public string text { get { return System.Text.Encoding.UTF8.GetString (bytes); } }
 		public string data { get { return text; } }
-		public Texture2D texture { get { return new Texture2D { name = url, bytes = bytes }; } }
+		public Texture2D texture { get { return new Texture2D { name = url }; } }
 	}
 
 	/// <summary>The social platform that PlayGamesPlatform.Activate() sets; with none, nobody is signed in.</summary>

@@ -93,7 +93,6 @@ namespace UnityEngine
 			return new Vector3 (q.x / localScale.x, q.y / localScale.y, q.z / localScale.z);
 		}
 
-		public void LookAt (Transform target) { LookAt (target.position); }
 		public void LookAt (Vector3 worldPosition) { rotation = Quaternion.LookRotation (worldPosition - position, Vector3.up); }
 	}
 
