@@ -3,8 +3,7 @@ using UnityEngine;
 /// <summary>
 /// One shop item of a TextureItems list. Its unlocked and selected flags are saved under the keys
 /// that TextureItems.ChangeSelected writes: "isUnlocked" / "isSelected" + itemID + the item's index in
-/// the list's itemsArray. An item set
-/// unlocked in the inspector (the free default) stays unlocked.
+/// the list's itemsArray. An item set unlocked in the inspector (the free default) stays unlocked.
 /// </summary>
 public class PaperBoyTexture : MonoBehaviour
 {

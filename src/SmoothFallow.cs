@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Camera that follows the rider: it eases to the point at offset position in the rider's frame and
 /// looks lookMultiplier units ahead of the rider, or further during a chase. ChangeCameraSmooth sets
-/// both from its presets.
+/// position and lookMultiplier from its presets.
 /// </summary>
 public class SmoothFallow : MonoBehaviour
 {

@@ -1,5 +1,5 @@
 // Stand-in for the Unity player loop, and the host's part of it (not in Unity): Host.Step advances one
-// frame (physics, Start, Update, Invokes and coroutines, LateUpdate, OnGUI), Host.Load builds a level
+// frame (Start, physics, Update, Invokes and coroutines, LateUpdate, OnGUI), Host.Load builds a level
 // through the builder registered for it, and Host.Reset empties the world between tests.
 using System;
 using System.Collections;
@@ -396,7 +396,7 @@ namespace UnityEngine
 
 		internal static void Unschedule (MonoBehaviour owner, string method)
 		{
-			timers.RemoveAll (t => t.owner == owner && (method == null || t.method == method));
+			timers.RemoveAll (t => t.owner == owner && t.method == method);
 		}
 
 		static void RunTimers ()

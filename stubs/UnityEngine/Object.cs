@@ -120,7 +120,6 @@ namespace UnityEngine
 
 		/// <summary>Calls the named method on every MonoBehaviour of this object (host events such as OnMouseDown).</summary>
 		public void SendMessage (string methodName) { Host.Send (this, methodName, null); }
-		public void SendMessage (string methodName, object value) { Host.Send (this, methodName, value); }
 
 		public AudioSource audio { get { return GetComponent<AudioSource> (); } }
 		public Animation animation { get { return GetComponent<Animation> (); } }
