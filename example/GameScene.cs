@@ -249,8 +249,8 @@ public class GameScene
 
 		sendNews = rider.AddComponent<SendNews> ();
 		sendNews.hand = Obj ("Hand", new Vector3 (1, 1, 0), rider.transform).transform;
-		// Turned 45 degrees ahead of the rider's right: with a force of 1500 the paper goes 21 forward,
-		// above the top speed of 15, so it reaches a mailbox ahead before the rider passes it.
+		// Turned 45 degrees ahead of the rider's right: with a force of 1800 the paper goes 25 forward,
+		// above the top speed of 15 plus the speed power-up's 8, so it reaches a mailbox ahead before the rider passes it.
 		sendNews.hand.localRotation = Quaternion.Euler (0, 45, 0);
 		GameObject paper = Template ("newspaper");
 		Box (paper, Vector3.one * 0.4f, false);
@@ -258,7 +258,7 @@ public class GameScene
 		paper.AddComponent<MeshRenderer> ();
 		NewsPapers news = paper.AddComponent<NewsPapers> ();
 		news.textures = new Texture[] { new Texture2D { name = "paper" } };
-		news.speed = 1500;
+		news.speed = 1800;
 		sendNews.newspaper = paper;
 
 		powerups = rider.AddComponent<PowerupManager> ();

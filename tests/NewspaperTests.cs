@@ -28,12 +28,12 @@ public class NewspaperTests
 	{
 		GameScene s = Play.Scene ();
 		PlayGamesPlatform.Activate ().localUser.Authenticate (ok => { });
-		s.biker.speed = 15;
+		s.biker.speed = 15 + s.powerups.speedUp;
 		Mailbox m = ThrowAtNextMailbox (s, false);
 		Assert.Equal (14, Constants.numberOfNewspaper);
 		Assert.Empty (Object.FindObjectsOfType<NewsPapers> ());
 		Play.For (0.2f);
-		Assert.Single (Object.FindObjectsOfType<NewsPapers> ());
+		Assert.True (Vector3.Dot (Object.FindObjectsOfType<NewsPapers> ().Single ().rigidbody.velocity, s.rider.transform.forward) > s.biker.speed);
 		Assert.True (Play.Until (() => Constants.pointsBlueMailbox == 1, 1));
 		Assert.Equal (10, Unscored ());
 		Assert.True (m.isBadMailbox);
