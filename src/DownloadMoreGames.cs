@@ -89,11 +89,14 @@ public class DownloadMoreGames : MonoBehaviour {
 			listRectTransform.Add(g);
 			listMoreGames.Add(m);
 		}
-		gameDescriptionContainer.SetActive(true);
-		// An empty list throws here, leaving the loading text on screen.
-		gameTitle.text = listMoreGames[0].name;
-		gameDescription.text = listMoreGames[0].description;
-		mgd.SetURL(listMoreGames[0].gameURL);
+		// An empty list shows no details, only hides the loading text.
+		if(listMoreGames.Count > 0)
+		{
+			gameDescriptionContainer.SetActive(true);
+			gameTitle.text = listMoreGames[0].name;
+			gameDescription.text = listMoreGames[0].description;
+			mgd.SetURL(listMoreGames[0].gameURL);
+		}
 		loadingText.gameObject.SetActive(false);
 	}
 

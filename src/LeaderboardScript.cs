@@ -32,9 +32,19 @@ public class LeaderboardScript : MonoBehaviour
 	/// </summary>
 	public GameObject[] tmpobjects;
 
+	/// <summary>
+	/// The rows cloned from the templates; they go when the panel closes, so the next opening
+	/// starts from the templates alone.
+	/// </summary>
+	List<GameObject> clones = new List<GameObject>();
+
 	void OnDisable()
 	{
-
+		foreach(GameObject clone in clones)
+		{
+			Destroy(clone);
+		}
+		clones.Clear();
 	}
 
 	/// <summary>
@@ -44,8 +54,7 @@ public class LeaderboardScript : MonoBehaviour
 	void OnEnable()
 	{
 	    
-		// Hidden again only when a non-empty server list is shown or the request fails. An empty
-		// list leaves it on.
+		// Hidden again once the server answers or the request fails.
 		loadingMessage.SetActive (true);
 		b.GetComponent<ShowHideMenus> ().ChangeTexture ();
 		b.GetComponent<ChangeBackgroundForButton> ().ChangeTexture ();
@@ -101,6 +110,7 @@ public class LeaderboardScript : MonoBehaviour
 					{
 						GameObject obj = Instantiate(usersFacebook, usersFacebook.transform.position+Vector3.down * i *0.8f, usersFacebook.transform.rotation) as GameObject;
 						obj.transform.SetParent(usersFacebook.transform.parent);
+						clones.Add(obj);
 						tmpLeaderboardUser = obj.GetComponent<LeaderboardUser>();
 						tmpLeaderboardUser.username = DecodeEncodedNonAsciiCharacters(json[0][i]["user"]["name"].ToString().Replace("\"",string.Empty));
 						tmpLeaderboardUser.score = Convert.ToInt32(json[0][i]["score"].ToString().Replace("\"",string.Empty));
@@ -150,6 +160,7 @@ public class LeaderboardScript : MonoBehaviour
 			ShowDataFromLeaderboard(w.data);
 
 			ShowDataFromLeaderboardSevenDays(w.data);
+			loadingMessage.SetActive(false);
 		}
 		else
 		{
@@ -190,6 +201,7 @@ public class LeaderboardScript : MonoBehaviour
 				{
 					GameObject obj = Instantiate(usersSevenDays, usersSevenDays.transform.position+Vector3.down * i *0.8f, usersSevenDays.transform.rotation) as GameObject;
 					obj.transform.SetParent(usersSevenDays.transform.parent);
+					clones.Add(obj);
 					tmpLeaderboardUser = obj.GetComponentInChildren<LeaderboardUser>();
 					tmpLeaderboardUser.username = DecodeEncodedNonAsciiCharacters(json[0][0][i]["Score"]["username"].ToString().Replace("\"",string.Empty));
 					tmpLeaderboardUser.score = Convert.ToInt32(json[0][0][i]["Score"]["score"].ToString().Replace("\"",string.Empty));
@@ -236,6 +248,7 @@ public class LeaderboardScript : MonoBehaviour
 				{
 					GameObject obj = Instantiate(usersOverall, usersOverall.transform.position+Vector3.down * i *0.8f, usersOverall.transform.rotation) as GameObject;
 					obj.transform.SetParent(usersOverall.transform.parent);
+					clones.Add(obj);
 					tmpLeaderboardUser = obj.GetComponent<LeaderboardUser>();
 					tmpLeaderboardUser.username = DecodeEncodedNonAsciiCharacters(json[0][1][i]["Score"]["username"].ToString().Replace("\"",string.Empty));
 					tmpLeaderboardUser.score = Convert.ToInt32(json[0][1][i]["Score"]["score"].ToString().Replace("\"",string.Empty));

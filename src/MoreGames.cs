@@ -53,6 +53,7 @@ public class MoreGames : MonoBehaviour {
 		{		
 			Debug.Log ("ERROR: "+ www2.error);
 		}
+		www2.Dispose();
 	}
 
 	public void GetImage()

@@ -43,8 +43,7 @@ public class WatchVideo : MonoBehaviour
 				//allowPrecache = true get video even when battery is not charging
 				Advertisement.allowPrecache = true;
 				
-				// Convert.ToInt32 rounds, so the daily reset can come from about 23.5 h.
-				if(System.Convert.ToInt32(currentDate.Subtract(oldDate).TotalHours) >= 24)
+				if(currentDate.Subtract(oldDate).TotalHours >= 24)
 				{
 					Constants.ResetWatchVideoClicked();
 					gameObject.transform.parent.gameObject.SetActive(true);
@@ -72,33 +71,41 @@ public class WatchVideo : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The reward is given right after Show returns, whatever the ad's result.
+	/// The reward is given only when the ad reports that it was watched to the end.
 	/// </summary>
 	public void Watch ()
 	{
 		if(Advertisement.isReady())
 		{
-			//START A VIDEO AD PLAYER
-			Advertisement.Show();
-
-			if(!isButtonForRevive)
+			ShowOptions so = new ShowOptions();
+			so.resultCallback = r =>
 			{
-				Constants.SetWatchVideoClicked();
-				Constants.SetTime();
-
-				// Waits 2 s before hiding the parent, so the daily button disappears after use.
-				Invoke ("HideWatchVideoButton", 2f);
-			}
-			else
-			{
-				Constants.IncreaseNumberOfRevives(rewardForRevives);
-
-				if(txtNumberOfRevives != null)
+				if(r != ShowResult.Finished)
 				{
-					txtNumberOfRevives.text = string.Empty +  Constants.GetNumberOfRevives().ToString();
+					return;
 				}
 
-			}
+				if(!isButtonForRevive)
+				{
+					Constants.SetWatchVideoClicked();
+					Constants.SetTime();
+
+					// Waits 2 s before hiding the parent, so the daily button disappears after use.
+					Invoke ("HideWatchVideoButton", 2f);
+				}
+				else
+				{
+					Constants.IncreaseNumberOfRevives(rewardForRevives);
+
+					if(txtNumberOfRevives != null)
+					{
+						txtNumberOfRevives.text = string.Empty +  Constants.GetNumberOfRevives().ToString();
+					}
+
+				}
+			};
+			//START A VIDEO AD PLAYER
+			Advertisement.Show(null, so);
 		}
 		else
 		{
@@ -127,8 +134,7 @@ public class WatchVideo : MonoBehaviour
 		{
 			ShowOptions so = new ShowOptions();
 			so.pause = true;
-			// This callback only drives the popup; the reward is granted below whatever the
-			// result.
+			// The popup and the reward come only with a finished ad.
 			so.resultCallback = r => 
 			{
 				switch (r)
@@ -140,6 +146,23 @@ public class WatchVideo : MonoBehaviour
 						// Static flag, so any WatchVideo instance's LateUpdate may close the
 						// popup.
 						isShowingInvitePopupVideo = true;
+
+						if(!isButtonForRevive)
+						{
+							Constants.SetWatchVideoClicked();
+							Constants.SetTime();
+							
+							Invoke ("HideWatchVideoButton", 2f);
+						}
+						else
+						{
+							Constants.IncreaseNumberOfRevives(rewardForRevives);
+
+							if(txtNumberOfRevives != null)
+							{
+								txtNumberOfRevives.text = string.Empty +  Constants.GetNumberOfRevives().ToString();
+							}
+						}
 						break;
 					case ShowResult.Skipped:
 						break;
@@ -149,23 +172,6 @@ public class WatchVideo : MonoBehaviour
 			};
 			
 			Advertisement.Show(null, so);
-
-			if(!isButtonForRevive)
-			{
-				Constants.SetWatchVideoClicked();
-				Constants.SetTime();
-				
-				Invoke ("HideWatchVideoButton", 2f);
-			}
-			else
-			{
-				Constants.IncreaseNumberOfRevives(rewardForRevives);
-
-				if(txtNumberOfRevives != null)
-				{
-					txtNumberOfRevives.text = string.Empty +  Constants.GetNumberOfRevives().ToString();
-				}
-			}
 		}
 	}
 

@@ -116,6 +116,11 @@ public class OnlineTests
 			Assert.Equal (155f, board.tmpobjects [0].transform.GetChild (1).localPosition.y);
 			Assert.False (board.tmpobjects [2].activeSelf);
 			Assert.False (board.errorWhileLoading.activeSelf);
+			board.gameObject.SetActive (false);
+			board.gameObject.SetActive (true);
+			Assert.True (Play.Await (() => !board.loadingMessage.activeSelf));
+			Play.For (0.1f);
+			Assert.Equal (5, Rows (board.tmpobjects [0]).Length);
 		}
 		Play.Fresh ();
 		LeaderboardScript down = Leaderboard (Down);
@@ -206,8 +211,14 @@ public class OnlineTests
 		Host.Step (Play.Frame);
 		GameObject holder = daily.transform.parent.gameObject;
 		Assert.True (holder.activeSelf);
+		Advertisement.result = ShowResult.Skipped;
 		daily.Watch ();
-		Assert.Equal (1, Advertisement.shown);
+		revive.WatchVideoAtEndOfGame ();
+		Assert.Equal (0, Constants.IsWatchVideoClicked ());
+		Assert.Equal (Constants.numberOfRevives, Constants.GetNumberOfRevives ());
+		Advertisement.result = ShowResult.Finished;
+		daily.Watch ();
+		Assert.Equal (3, Advertisement.shown);
 		Assert.Equal (1, Constants.IsWatchVideoClicked ());
 		Play.For (2.1f);
 		Assert.False (holder.activeSelf);

@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads (an ad service): an ad is ready once initialised, and a shown ad finishes at once.
+// Stand-in for Unity Ads (an ad service): an ad is ready once initialised, and a shown ad ends at once, finished unless a test sets another result.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -19,6 +19,9 @@ namespace UnityEngine.Advertisements
 		/// <summary>The number of ads shown.</summary>
 		public static int shown;
 
+		/// <summary>How the next shown ads end; only a test sets another.</summary>
+		public static ShowResult result = ShowResult.Finished;
+
 		public static void Initialize (string appId, bool testMode) { initialized = true; }
 		public static bool isReady () { return initialized; }
 
@@ -26,9 +29,9 @@ namespace UnityEngine.Advertisements
 		{
 			shown++;
 			if (options != null && options.resultCallback != null)
-				options.resultCallback (ShowResult.Finished);
+				options.resultCallback (result);
 		}
 
-		internal static void Reset () { initialized = false; shown = 0; }
+		internal static void Reset () { initialized = false; shown = 0; result = ShowResult.Finished; }
 	}
 }

@@ -189,6 +189,9 @@ namespace UnityEngine
 		public string text { get { return System.Text.Encoding.UTF8.GetString (bytes); } }
 		public string data { get { return text; } }
 		public Texture2D texture { get { return new Texture2D { name = url }; } }
+
+		/// <summary>Lets go of the downloaded bytes.</summary>
+		public void Dispose () { bytes = null; }
 	}
 
 	/// <summary>The social platform that PlayGamesPlatform.Activate() sets; with none, nobody is signed in.</summary>
