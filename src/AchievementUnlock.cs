@@ -45,13 +45,14 @@ public class AchievementUnlock : MonoBehaviour {
     }
     /// <summary>
     /// Adds p and saves it regardless of sign-in or max; only the report also requires the counter
-    /// below max and a signed-in user.
+    /// below max before the addition and a signed-in user, so the addition that reaches max reports
+    /// 100.
     /// </summary>
     public void SetDistanceProgress(int achievementIndex,int p)
     {
 		achievementProgress [achievementIndex] += p;
 		PlayerPrefs.SetInt("achievement" + achievementIndex, achievementProgress[achievementIndex]);
-        if (achievementProgress[achievementIndex] < achievementMax[achievementIndex] && Social.localUser.authenticated)
+        if (achievementProgress[achievementIndex] - p < achievementMax[achievementIndex] && Social.localUser.authenticated)
         {
             AchievementReportProgress(achievementIndex);
         }

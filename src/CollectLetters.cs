@@ -21,20 +21,21 @@ public class CollectLetters : MonoBehaviour {
 				
 	/// <summary>
 	/// Every letter is recorded. The label appears only when the letter occurs in givenWord, and it
-	/// hides 5 seconds later.
+	/// hides 5 seconds after the last such letter.
 	/// </summary>
 	public void InsertIntoCollectedArray(Letter l){
 		collectedLetters.Add(l);
 		
 		Debug.Log(l.value);			
-		letterGot = l.value;
 		// Contains is case-sensitive, so a lowercase value does not match "BOY" even though the
 		// label upper-cases it.
 		if(givenWord.Contains(l.value))
 		{
 			Debug.Log("Contains");
+			letterGot = l.value;
 			ShowGUI();
 			
+			CancelInvoke("HideGUI");
 			Invoke("HideGUI", 5f);
 		}
 	}

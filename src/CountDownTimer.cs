@@ -105,7 +105,8 @@ public class CountDownTimer : MonoBehaviour
         PlayerPrefs.SetString("sysString"+id, System.DateTime.Now.ToBinary().ToString());
     }
 
-    //When the app is in background, save the current date and timer.
+    //When the app is in background, save the current date and timer; back in focus, take off the
+    //time spent in the background, as on enable.
     public void OnApplicationFocus(bool focusStatus)
     {
         if (!focusStatus)
@@ -116,6 +117,7 @@ public class CountDownTimer : MonoBehaviour
         }
         else
         {
+			OnEnable();
         }
     }
 	

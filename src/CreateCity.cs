@@ -144,7 +144,8 @@ public class CreateCity : MonoBehaviour {
 			while(transform.childCount > 0){
 				DestroyImmediate(transform.GetChild(0).gameObject);
 			}
-			DestroyImmediate(waypointholder.gameObject);
+			if(waypointholder != null)
+				DestroyImmediate(waypointholder.gameObject);
 		}
 		if(randomizeRoad){
 			// Horizontal limit is 1.5 times size, e.g. size 10 gives sizeX 15.
@@ -263,7 +264,7 @@ public class CreateCity : MonoBehaviour {
 		{
 			Vector2 val;
 			if((RandomPercent(isStraight) || road.Contains(place2 + Vector2.right) || road.Contains(place2 + (2*Vector2.right)) || place2.x > sizeX)
-				&& (!road.Contains(place + Vector2.up) || !road.Contains(place - (2*Vector2.up))))
+				&& (!road.Contains(place2 + Vector2.up) || !road.Contains(place2 - (2*Vector2.up))))
 			{
 				val = Vector2.up;
 			}else{

@@ -149,6 +149,7 @@ public class DogBehaviour : MonoBehaviour
         gameObject.GetComponentInChildren<BoxCollider>().enabled = true;
         gameObject.GetComponentInChildren<BoxCollider>().isTrigger = true;
         Constants.isSomeDogChasing = false;
+        CancelInvoke("StopChasing");
         Invoke("ReturnToInitialPosition", 1.5f);
     }
 
@@ -157,6 +158,7 @@ public class DogBehaviour : MonoBehaviour
         isChasing = false;
         gameObject.transform.position = startPos;
         gameObject.transform.rotation = startRotation;
+        gameObject.animation.Play(startAnimation);
         sf.ResetLookMultiplier();
     }
 

@@ -63,7 +63,7 @@ public class HitPoints : MonoBehaviour {
 
 			if(other.tag == "car")
 			{
-				int kontrola = (int)(hp - Constants.healthDamageRest * (Constants.healthDamageMultiplier - Constants.currentArmorDamageMultiplier - Constants.currentShirtDamageMultiplier - Constants.currentPantsDamageMultiplier));
+				int kontrola = (int)(hp - Constants.healthDamageCar * (Constants.healthDamageMultiplier - Constants.currentArmorDamageMultiplier - Constants.currentShirtDamageMultiplier - Constants.currentPantsDamageMultiplier));
 				if(kontrola >= Constants.healthDamageCar)
 				{
 					hpOldValue = hp;
@@ -89,7 +89,7 @@ public class HitPoints : MonoBehaviour {
 					hpOldValue = hp;
 					hp = 0;
 					ResetPaperBoy();
-					for(int i = 0; i<=hpOldValue; i++)
+					for(int i = 0; i<=hpOldValue && i<hpImages.Length; i++)
 					{
 						LosingLifeAnimated(hpImages[i]);
 					}
@@ -107,9 +107,9 @@ public class HitPoints : MonoBehaviour {
 					hp-= Constants.healthDamageRest * (Constants.healthDamageMultiplier - Constants.currentArmorDamageMultiplier - Constants.currentShirtDamageMultiplier - Constants.currentPantsDamageMultiplier);
 					Instantiate(collisionEffect,transform.position + Vector3.up * 1.8f,Quaternion.identity);
 					audio.PlayOneShot(hitSound[Random.Range(0,hitSound.Length)]);
-					if((int)hpOldValue <= (int)defaultHP)
+					if((int)hp < (int)defaultHP)
 					{
-						for(int i = (int)hp; i<(int)hpOldValue;i++)
+						for(int i = (int)hp; i<Mathf.Min((int)hpOldValue,(int)defaultHP);i++)
 						{
 							LosingLifeAnimated(hpImages[i]);
 						}
@@ -120,7 +120,7 @@ public class HitPoints : MonoBehaviour {
 					hpOldValue = hp;
 					hp = 0;
 					ResetPaperBoy();
-					for(int i = 0; i<=hpOldValue; i++)
+					for(int i = 0; i<=hpOldValue && i<hpImages.Length; i++)
 					{
 						LosingLifeAnimated(hpImages[i]);
 					}

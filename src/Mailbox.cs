@@ -141,8 +141,9 @@ public class Mailbox : MonoBehaviour
 			AnimatePerson(-1);
 		}
 
-		// Every hit queues a reroll by name, so renaming DefineMailbox breaks this without a
-		// compile error.
+		// Every hit restarts the reroll's 5 s, by name, so renaming DefineMailbox breaks this
+		// without a compile error.
+		CancelInvoke("DefineMailbox");
 		Invoke("DefineMailbox",5f);
 	}
 

@@ -12,11 +12,11 @@ public class MoveBiker : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// The object faces the target and moves at a constant speed, independent of its distance
-		// from it.
+		// from it, stopping on it rather than passing it.
 		Vector3 moveDirection = target.transform.position - transform.position;
-		// If the object reaches the target position the direction is zero, and LookRotation gets
-		// no usable direction.
-		transform.rotation = Quaternion.LookRotation(moveDirection);
-		transform.position+=moveDirection.normalized*Time.deltaTime*speed;//move towards the target
+		// On the target the direction is zero, and the last facing is kept.
+		if(moveDirection != Vector3.zero)
+			transform.rotation = Quaternion.LookRotation(moveDirection);
+		transform.position = Vector3.MoveTowards(transform.position, target.transform.position, Time.deltaTime*speed);//move towards the target
 	}
 }

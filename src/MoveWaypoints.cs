@@ -71,6 +71,10 @@ public class MoveWaypoints : MonoBehaviour {
 	void Start () {
 		
 	}
+
+	void OnDestroy () {
+		Destroy (help);
+	}
 	
 	void Update () {
 		//GET NEXT POINT
@@ -242,7 +246,7 @@ public class MoveWaypoints : MonoBehaviour {
 
 		// A newspaper pickup spawns at one of the first three children of the next street, while
 		// fewer than 10 papers are held.
-		if (Constants.numberOfNewspaper < 10 && isBiker && nextW.transform.parent.childCount >= 6) {
+		if (Constants.numberOfNewspaper < 10 && isBiker && xW.transform.parent.childCount >= 6) {
 			int index = Random.Range(0, 3);
 			Vector3 pos = xW.transform.parent.GetChild (index).position;
 			Quaternion rot = xW.transform.parent.GetChild (index).localRotation;

@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Power-up button; the count shown drops at once, but the stored count drops 10 s later.
+/// Power-up button; the count shown drops at once, but the stored count drops 10 s later, or when
+/// the button is destroyed before that.
 /// </summary>
 public class UsePowerup : MonoBehaviour
 {
@@ -60,8 +61,8 @@ public class UsePowerup : MonoBehaviour
 			}
 			
 			Check();
-			// The delayed decrement still runs even if the object is disabled, but not if it is
-			// destroyed.
+			// The delayed decrement still runs even if the object is disabled; if it is destroyed
+			// first, OnDestroy deducts it.
 			Invoke("SetPowerupNumber", 10);
 		}
 	}
@@ -69,6 +70,14 @@ public class UsePowerup : MonoBehaviour
 	void SetPowerupNumber()
 	{
 		Constants.ChangePowerupNumber(powerupID, -1);
+	}
+
+	void OnDestroy ()
+	{
+		if(IsInvoking("SetPowerupNumber"))
+		{
+			SetPowerupNumber();
+		}
 	}
 
 	public void Check ()

@@ -54,6 +54,7 @@ public class OnlineTests
 		Assert.Equal (99.0, PlayGamesPlatform.Instance.progress ["ACHIEVEMENT_ID_PLACEHOLDER_11"]);
 		achievements.SetDistanceProgress (11, 5);
 		Assert.Equal (104, PlayerPrefs.GetInt ("achievement11"));
+		Assert.Equal (100.0, PlayGamesPlatform.Instance.progress ["ACHIEVEMENT_ID_PLACEHOLDER_11"]);
 
 		Constants.SetPlayerName ("Rider");
 		Play.Fresh (1, true);
@@ -265,6 +266,11 @@ public class OnlineTests
 		timer.gameObject.SetActive (true);
 		Host.Step (Play.Frame);
 		Assert.Equal ("00:00:27", timer.txtCoinGift.text);
+		timer.OnApplicationFocus (false);
+		PlayerPrefs.SetString ("sysString0", DateTime.Now.AddSeconds (-20).ToBinary ().ToString ());
+		timer.OnApplicationFocus (true);
+		Host.Step (Play.Frame);
+		Assert.Equal ("00:00:07", timer.txtCoinGift.text);
 		Play.For (29);
 		Assert.Equal ("Pick up the gift", timer.txtCoinGift.text);
 		Assert.Equal (1, PlayerPrefs.GetInt ("is_showed_object0"));

@@ -122,6 +122,11 @@ public class PickupTests
 		Play.For (10.1f);
 		Assert.Equal (0, Constants.GetNumberPowerupSpeed ());
 		Assert.False (button.GetComponent<UnityEngine.UI.Button> ().interactable);
+		Constants.IncreaseNumberPowerupSpeed (1);
+		button.StartUsingPowerup ();
+		Application.LoadLevel ("GameScene");
+		Host.Step (Play.Frame);
+		Assert.Equal (0, Constants.GetNumberPowerupSpeed ());
 	}
 
 	[Fact]
@@ -218,6 +223,16 @@ public class PickupTests
 		Assert.Equal (start, dog.transform.position);
 		Assert.Null (dog.GetComponent<EnemyAI> ());
 		Assert.False (dog.getIsChasing ());
+		dog.transform.position = s.rider.transform.position;
+		Play.For (0.1f);
+		Play.Key (KeyCode.Space);
+		Assert.True (Play.Until (() => Object.FindObjectsOfType<NewsPapers> ().Any (), 1));
+		Object.FindObjectsOfType<NewsPapers> ().Single ().transform.position = dog.smallerTrigger.transform.position;
+		Play.For (2);
+		Assert.Equal (start, dog.transform.position);
+		dog.transform.position = s.rider.transform.position;
+		Play.For (8.5f);
+		Assert.True (Constants.isSomeDogChasing);
 	}
 
 	[Fact]

@@ -74,6 +74,23 @@ public class RideTests
 	}
 
 	[Fact]
+	public void TurningIntoAStreetOfTwoWaypointsWithFewPapersRidesOn ()
+	{
+		GameScene s = Play.Scene (2);
+		Play.For (Play.Frame);
+		Constants.numberOfNewspaper = 5;
+		s.car.gameObject.SetActive (false);
+		Transform here = s.streets.OrderBy (t => Vector3.Distance (t.GetChild (0).position, s.rider.transform.position)).First ();
+		Transform next = s.streets [(s.streets.IndexOf (here) + 1) % 4];
+		while (next.childCount > 2)
+			Object.DestroyImmediate (next.GetChild (2).gameObject);
+		foreach (Waypoint w in Object.FindObjectsOfType<Waypoint> ())
+			w.connections.RemoveAll (c => c == null);
+		Assert.True (Play.Until (() => Host.errors.Count > 0 || Vector3.Distance (s.rider.transform.position, next.GetChild (0).position) < 3, 20));
+		Assert.Empty (Host.errors);
+	}
+
+	[Fact]
 	public void CameraPresetsCycleWithWrapAreSavedAndTheCameraFollows ()
 	{
 		GameScene s = Play.Scene ();

@@ -37,6 +37,7 @@ public class ToolTests
 				city.segmentSize = new Vector2 (8, 8);
 				city.size = 4;
 				city.randomizeRoad = true;
+				city.delete = true;
 				city.crossRoad = crossRoad;
 			});
 			city.SendMessage ("OnDrawGizmos");

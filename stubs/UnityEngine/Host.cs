@@ -399,6 +399,11 @@ namespace UnityEngine
 			timers.RemoveAll (t => t.owner == owner && t.method == method);
 		}
 
+		internal static bool IsScheduled (MonoBehaviour owner, string method)
+		{
+			return timers.Exists (t => t.owner == owner && t.method == method);
+		}
+
 		static void RunTimers ()
 		{
 			while (true) {

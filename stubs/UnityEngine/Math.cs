@@ -52,12 +52,20 @@ namespace UnityEngine
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator * (float d, Vector3 a) { return a * d; }
 		public static Vector3 operator / (Vector3 a, float d) { return new Vector3 (a.x / d, a.y / d, a.z / d); }
+		public static bool operator == (Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
+		public static bool operator != (Vector3 a, Vector3 b) { return !(a == b); }
 
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01 (t); }
+
+		public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta)
+		{
+			float d = Distance (current, target);
+			return d <= maxDistanceDelta ? target : current + (target - current) / d * maxDistanceDelta;
+		}
 		public static float Angle (Vector3 from, Vector3 to)
 		{
 			float d = (float)Math.Sqrt (from.sqrMagnitude * to.sqrMagnitude);

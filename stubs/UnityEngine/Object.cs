@@ -172,6 +172,7 @@ namespace UnityEngine
 		public void Invoke (string methodName, float time) { Host.Schedule (this, methodName, time, 0); }
 		public void InvokeRepeating (string methodName, float time, float repeatRate) { Host.Schedule (this, methodName, time, repeatRate); }
 		public void CancelInvoke (string methodName) { Host.Unschedule (this, methodName); }
+		public bool IsInvoking (string methodName) { return Host.IsScheduled (this, methodName); }
 		public Coroutine StartCoroutine (IEnumerator routine) { return Host.StartRoutine (this, routine); }
 		public Coroutine StartCoroutine (string methodName) { return Host.StartRoutine (this, (IEnumerator)Host.Body (this, methodName, null)); }
 	}
