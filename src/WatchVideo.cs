@@ -80,28 +80,9 @@ public class WatchVideo : MonoBehaviour
 			ShowOptions so = new ShowOptions();
 			so.resultCallback = r =>
 			{
-				if(r != ShowResult.Finished)
+				if(r == ShowResult.Finished)
 				{
-					return;
-				}
-
-				if(!isButtonForRevive)
-				{
-					Constants.SetWatchVideoClicked();
-					Constants.SetTime();
-
-					// Waits 2 s before hiding the parent, so the daily button disappears after use.
-					Invoke ("HideWatchVideoButton", 2f);
-				}
-				else
-				{
-					Constants.IncreaseNumberOfRevives(rewardForRevives);
-
-					if(txtNumberOfRevives != null)
-					{
-						txtNumberOfRevives.text = string.Empty +  Constants.GetNumberOfRevives().ToString();
-					}
-
+					GiveReward();
 				}
 			};
 			//START A VIDEO AD PLAYER
@@ -146,23 +127,7 @@ public class WatchVideo : MonoBehaviour
 						// Static flag, so any WatchVideo instance's LateUpdate may close the
 						// popup.
 						isShowingInvitePopupVideo = true;
-
-						if(!isButtonForRevive)
-						{
-							Constants.SetWatchVideoClicked();
-							Constants.SetTime();
-							
-							Invoke ("HideWatchVideoButton", 2f);
-						}
-						else
-						{
-							Constants.IncreaseNumberOfRevives(rewardForRevives);
-
-							if(txtNumberOfRevives != null)
-							{
-								txtNumberOfRevives.text = string.Empty +  Constants.GetNumberOfRevives().ToString();
-							}
-						}
+						GiveReward();
 						break;
 					case ShowResult.Skipped:
 						break;
@@ -172,6 +137,30 @@ public class WatchVideo : MonoBehaviour
 			};
 			
 			Advertisement.Show(null, so);
+		}
+	}
+
+	/// <summary>
+	/// The daily button records its click and hides; the revive button adds revives.
+	/// </summary>
+	void GiveReward()
+	{
+		if(!isButtonForRevive)
+		{
+			Constants.SetWatchVideoClicked();
+			Constants.SetTime();
+
+			// Waits 2 s before hiding the parent, so the daily button disappears after use.
+			Invoke ("HideWatchVideoButton", 2f);
+		}
+		else
+		{
+			Constants.IncreaseNumberOfRevives(rewardForRevives);
+
+			if(txtNumberOfRevives != null)
+			{
+				txtNumberOfRevives.text = string.Empty +  Constants.GetNumberOfRevives().ToString();
+			}
 		}
 	}
 
