@@ -34,13 +34,13 @@ public class CountDownTimer : MonoBehaviour
 				timer = SecurePlayerPrefs.GetFloat("timer"+id);
 			}
 			currentDate = System.DateTime.Now;
-			long temp = Convert.ToInt64(System.DateTime.Now.ToBinary().ToString());
+			long temp;
 			// sysString holds the DateTime.ToBinary value written on disable or focus loss. If it
 			// is missing, the time is taken as now and nothing is subtracted.
 			if(PlayerPrefs.GetString("sysString"+id) != null && PlayerPrefs.GetString("sysString"+id) != string.Empty)
 				temp = Convert.ToInt64(PlayerPrefs.GetString("sysString"+id));
 			else
-				temp = Convert.ToInt64(System.DateTime.Now.ToBinary().ToString());
+				temp = System.DateTime.Now.ToBinary();
 				
 			DateTime oldDate = System.DateTime.FromBinary(temp);
 			TimeSpan difference = currentDate.Subtract(oldDate);
@@ -81,8 +81,7 @@ public class CountDownTimer : MonoBehaviour
         	// Clamping to zero makes the all-zero check below reachable even when a frame
         	// overshoots.
         	timer = Mathf.Max(0, timer - Time.deltaTime); //So we don't go past 0.
-        	double val = Convert.ToDouble(timer);
-        	TimeSpan t = TimeSpan.FromSeconds(val);
+        	TimeSpan t = TimeSpan.FromSeconds(timer);
         	txtCoinGift.text = t.Hours.ToString("00") + ":" + t.Minutes.ToString("00") + ":" + t.Seconds.ToString("00");
 			// t.Days is not checked, so this fires once the hours, minutes and seconds fields are
 			// all zero.

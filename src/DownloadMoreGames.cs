@@ -72,18 +72,17 @@ public class DownloadMoreGames : MonoBehaviour {
 			string id = jsonObject[0][i]["Add"]["id"].ToString();
 			// ToString keeps JSON quotes and escape sequences, so these are stripped or replaced
 			// by hand on each field.
-			string realId = id.Replace("\"", string.Empty).ToString();
 			MoreGames m = g.GetComponent<MoreGames>();
 			m.id = i;
-			m.name = jsonObject[0][i]["Add"]["title"].ToString().Replace("\"", string.Empty).ToString();
-			m.description = jsonObject[0][i]["Add"]["description"].ToString().Replace("\"", string.Empty).ToString();
+			m.name = jsonObject[0][i]["Add"]["title"].ToString().Replace("\"", string.Empty);
+			m.description = jsonObject[0][i]["Add"]["description"].ToString().Replace("\"", string.Empty);
 			m.description = m.description.Replace("\\u2019", "'");
 			m.description = m.description.Replace("\\n", string.Empty);
 			m.description = m.description.Replace("\\r", string.Empty);
 			// The thumbnail path is relative, so it is prefixed with the base address.
-			m.imageURL = mainURL  + jsonObject[0][i]["Add"]["thumb"].ToString().Replace("\"", string.Empty).ToString();
+			m.imageURL = mainURL  + jsonObject[0][i]["Add"]["thumb"].ToString().Replace("\"", string.Empty);
 			m.imageURL = m.imageURL.Replace("\\", string.Empty);
-			m.gameURL = jsonObject[0][i]["Add"]["android_url"].ToString().Replace("\"", string.Empty).ToString();
+			m.gameURL = jsonObject[0][i]["Add"]["android_url"].ToString().Replace("\"", string.Empty);
 			m.gameURL = m.gameURL.Replace("\\", string.Empty);
 			m.GetImage();
 			listRectTransform.Add(g);

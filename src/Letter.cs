@@ -19,7 +19,7 @@ public class Letter : MonoBehaviour
 	/// </summary>
 	void OnTriggerEnter(Collider c)
 	{
-	    Debug.Log(c.name.ToString());
+	    Debug.Log(c.name);
 	    if (c.gameObject == paperBoy)
 	        paperBoy.GetComponent<CollectLetters>().InsertIntoCollectedArray(this);
 	    Destroy(this.gameObject);

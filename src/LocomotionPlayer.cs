@@ -17,7 +17,7 @@ public class LocomotionPlayer : MonoBehaviour {
     if (animator && Camera.main) {
       // Pick up the jump state here as GetButtonDown will sometimes fail in FixedUpdate as it is only true for one "frame"
       // and FixedUpdate doesn't run every "frame" 
-          _jump = (Input.GetButton("Jump") ? true : false);
+          _jump = Input.GetButton("Jump");
       
       JoystickToEvents.Do  (transform, 
                             Camera.main.transform,

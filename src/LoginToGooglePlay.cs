@@ -53,7 +53,7 @@ public class LoginToGooglePlay : MonoBehaviour
 					// player changed.
 					if (PlayerPrefs.GetInt("is_getted_gpname") == 0)
 					{
-						Constants.SetPlayerName(Social.localUser.userName.ToString());
+						Constants.SetPlayerName(Social.localUser.userName);
 						PlayerPrefs.SetInt("is_getted_gpname",1);
 					}
 					if (isOnSettinsScreen)

@@ -250,7 +250,7 @@ public class MoveWaypoints : MonoBehaviour {
 			int index = Random.Range(0, 3);
 			Vector3 pos = xW.transform.parent.GetChild (index).position;
 			Quaternion rot = xW.transform.parent.GetChild (index).localRotation;
-			GameObject g = Instantiate (newspaperObject, new Vector3(pos.x, pos.y, pos.z) + Vector3.up, rot) as GameObject;
+			GameObject g = Instantiate (newspaperObject, pos + Vector3.up, rot) as GameObject;
 		}
 
 		return xW;

@@ -38,7 +38,7 @@ public class TextOutline : MonoBehaviour {
 		
 				// Above doubleResolution on either axis the offset doubles, e.g. 2 × pixelSize on
 				// a 2048-wide screen.
-				bool doubleRes = resolutionDependant && ( Screen.width > doubleResolution || Screen.height > doubleResolution) ? true : false;
+				bool doubleRes = resolutionDependant && ( Screen.width > doubleResolution || Screen.height > doubleResolution);
 				
 				Vector3 offset = GetOffset(i) * (doubleRes?2:1) * pixelSize;
 

@@ -25,7 +25,7 @@ public class WriteStatistics : MonoBehaviour
 		string n = "N°";
 		numberOfPlayedGames = n + string.Empty + Constants.GetNumberOfPlayedGames();
 		// Ten spaces separate the game number from the date.
-		dateTime = numberOfPlayedGames + "          " + Constants.gameoOverDateTime.ToString();
+		dateTime = numberOfPlayedGames + "          " + Constants.gameoOverDateTime;
 	}
 
 	public void ShowStatistics()
