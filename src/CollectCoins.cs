@@ -31,7 +31,7 @@ public class CollectCoins : MonoBehaviour
 	/// These are the powerup IDs a "surprise" pickup can grant. HEALTH (5) and REVIVE (6) are left
 	/// out, so a surprise never grants them.
 	/// </summary>
-	private int[] arrayOfIDs = new int[]{1,2,3,4,7,8};
+	private int[] arrayOfIDs = new int[]{Constants.SPEED,Constants.MAGNET,Constants.DOUBLE_COINS,Constants.INDESTRUCTIBLE,Constants.PRECISION,Constants.ARMOR};
 	
 	public void OnTriggerEnter(Collider other)
 	{	

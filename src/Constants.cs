@@ -12,8 +12,8 @@ public class Constants : MonoBehaviour {
 	public int isOpenedFirstTime;
 
 	/// <summary>
-	/// These IDs are also switch cases and arrayOfIDs entries in CollectCoins, so renumbering one
-	/// means changing both.
+	/// These IDs are also typed into the inspector as UsePowerup.powerupID and SetValues.powerupIDs,
+	/// so renumbering one means changing those too.
 	/// </summary>
 	public const int SPEED = 1;	
 	public const int MAGNET = 2;	
