@@ -150,7 +150,7 @@ public class CollectCoins : MonoBehaviour
 			TurnOnSpecificEffect(arrayOfIDs[IDNumber]);
 			// This uses the ID-to-index variant because IDs 7 and 8 are not positions in
 			// powerupBigImages.
-			StartCoroutine(StartAnimationOfBigPowerupImage2(arrayOfIDs[IDNumber]));
+			StartCoroutine(StartAnimationOfBigPowerupImageForID(arrayOfIDs[IDNumber]));
 			PowerupManager.GetInstance().CheckPowerup(arrayOfIDs[IDNumber]);
 			PowerupManager.GetInstance().SetParentObject(other.transform.parent.gameObject);
 
@@ -215,11 +215,11 @@ public class CollectCoins : MonoBehaviour
 			powerupBigImages[index].GetComponent<Animator>().SetInteger("StartAnimation", 0);
 	}
 	
-	private IEnumerator StartAnimationOfBigPowerupImage2(int index)
+	private IEnumerator StartAnimationOfBigPowerupImageForID(int powerupID)
 	{
-		Debug.Log("Dobijen2:" + index);
+		Debug.Log("Dobijen2:" + powerupID);
 		int indOfBigImages = 0;
-		switch(index)
+		switch(powerupID)
 		{
 			case Constants.SPEED:
 				indOfBigImages = 0;

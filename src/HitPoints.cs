@@ -8,14 +8,14 @@ public class HitPoints : MonoBehaviour {
 	public float defaultHP = 10;
 	public GameObject[] hpImages;
 	public GameObject plusSign;
-	private Quaternion[] lifeHamletRotation;
+	private Quaternion[] hpImageRotations;
 	public GameObject paperBoyBody;
 	public bool isUnvarable;
 	public bool hasIndestructiblePowerup;
 	public List<SkinnedMeshRenderer> renderers;
 	public List<MeshRenderer> mrenderers;
 	public GameObject gameOverPopup;
-	private Vector3[] lifeHamletPosition = new Vector3[10];
+	private Vector3[] hpImagePositions = new Vector3[10];
 
 	private float hpOldValue;
 	private bool canResetIsUnvarable = true;
@@ -26,10 +26,10 @@ public class HitPoints : MonoBehaviour {
 	public AudioClip hitSoundCar;
 
 	void Start () {
-		lifeHamletPosition = new Vector3[hpImages.Length];
+		hpImagePositions = new Vector3[hpImages.Length];
 		for (int i = 0; i < hpImages.Length; i++) 
 		{
-			lifeHamletPosition[i] = hpImages[i].transform.position;		
+			hpImagePositions[i] = hpImages[i].transform.position;		
 		}
 
 		if((int)hp > (int)defaultHP)
@@ -191,7 +191,7 @@ public class HitPoints : MonoBehaviour {
 		for (int i = 0; i < hpImages.Length; i++) 
 		{
 			hpImages[i].SetActive(true);
-			LeanTween.move(hpImages[i],lifeHamletPosition[i],0.1f);
+			LeanTween.move(hpImages[i],hpImagePositions[i],0.1f);
 			LeanTween.alpha(hpImages[i],1f,0.8f);
 		}
 		canResetIsUnvarable = false;

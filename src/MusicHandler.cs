@@ -36,7 +36,7 @@ public class MusicHandler : MonoBehaviour {
 		audio.volume = volume;
 	}
 
-	public void PrintVolume(){
+	public void ApplySavedVolume(){
 		float currentVolume = PlayerPrefs.GetFloat("musicVolume");
 		audio.volume = currentVolume;
 	}

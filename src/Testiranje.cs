@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Logs the music volume whenever this object is enabled.
+/// Reapplies the saved music volume whenever this object is enabled.
 /// </summary>
 public class Testiranje : MonoBehaviour
 {
 	void OnEnable ()
 	{
-		MusicHandler.Instance.PrintVolume ();
+		MusicHandler.Instance.ApplySavedVolume ();
 	}
 }
